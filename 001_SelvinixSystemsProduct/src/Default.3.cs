@@ -9,6 +9,7 @@ using Infragistics.Win.UltraWinGrid;
 using Vellaza.Qasa.PluginInterface;
 using Vellaza.Qasa.Controls;
 using TextBox = System.Windows.Forms.TextBox;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 using System.Drawing.Printing;
 using Selvinix.Systems.Bll;
 using Vellaza.Qasa.Bll;

@@ -11,7 +11,6 @@ using Microsoft.VisualBasic;
 
 #region " INFRAGISTICS NAMESPACE"
 
-using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinEditors;
@@ -20,8 +19,6 @@ using Infragistics.Win.UltraWinEditors;
 
 #region " CRYSTAL REPORTS NAMESPACE"
 
-using CrystalDecisions.CrystalReports.Engine;
-using CrystalDecisions.Shared;
 
 #endregion
 

@@ -7,9 +7,9 @@ namespace Selvinix.Systems.Product.RawMaterials.Roll
     /// Exposes this roll screen to the host through IPlugin: identity strings, icon path, module
     /// number and the form to show.
     /// </summary>
-    public class Roll : Qtech.Qasa.PluginInterface.IPlugin
+    public class Roll : Vellaza.Qasa.PluginInterface.IPlugin
     {
-        private Qtech.Qasa.PluginInterface.IPluginHost myPluginHost = null;
+        private Vellaza.Qasa.PluginInterface.IPluginHost myPluginHost = null;
         private string myPluginName = "12.5.12 Roll";
         private string myPluginAuthor = "Jordan";
         private string myPluginDescription = "This module is the area Roll form";
@@ -27,7 +27,7 @@ namespace Selvinix.Systems.Product.RawMaterials.Roll
 
        
 
-        public Qtech.Qasa.PluginInterface.IPluginHost Host
+        public Vellaza.Qasa.PluginInterface.IPluginHost Host
         {
             get { return myPluginHost; }
             set { myPluginHost = value; }

@@ -8,9 +8,9 @@ namespace Selvinix.Systems.Product.RawMaterials.Sheet
     /// Registers the sheet screen with the host's menu; the host reads the m-prefixed properties to
     /// place and describe it.
     /// </summary>
-    public class Sheet :Qtech.Qasa.PluginInterface.IPlugin
+    public class Sheet :Vellaza.Qasa.PluginInterface.IPlugin
     {
-        private Qtech.Qasa.PluginInterface.IPluginHost myPluginHost = null;
+        private Vellaza.Qasa.PluginInterface.IPluginHost myPluginHost = null;
         private string myPluginName = "12.5.13 Sheet";
         private string myPluginAuthor = "Alex Morgan";
         private string myPluginDescription = "This module is the area Sheet form";
@@ -30,7 +30,7 @@ namespace Selvinix.Systems.Product.RawMaterials.Sheet
         /// </summary>
         private Form myForm = new Default();
 
-        public Qtech.Qasa.PluginInterface.IPluginHost Host
+        public Vellaza.Qasa.PluginInterface.IPluginHost Host
         {
             set { myPluginHost = value; }
             get { return myPluginHost; }
