@@ -65,7 +65,9 @@ namespace Infragistics.Win.UltraWinGrid
             DataSource = dataSource;
             var items = (dataSource as IEnumerable)?.Cast<object>().ToList() ?? new List<object>();
             var t = dataSource?.GetType().GetInterfaces().FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IEnumerable<>))?.GetGenericArguments()[0] ?? items.FirstOrDefault()?.GetType();
-            ps = t == null ? new PropertyInfo[0] : t.GetProperties().Where(p => p.CanRead && p.GetIndexParameters().Length == 0).ToArray();
+            // Plain values only, base class members first.
+            ps = t == null ? new PropertyInfo[0] : t.GetProperties().Where(p => p.CanRead && p.GetIndexParameters().Length == 0 && (p.PropertyType.IsValueType || p.PropertyType == typeof(string)))
+                .OrderBy(p => { int d = 0; for (var b = p.DeclaringType; b != null; b = b.BaseType) d++; return d; }).ToArray();
             ActiveRow = null;
             Rows.l = new List<UltraGridRow>();
             g.Rows.Clear();

@@ -76,7 +76,7 @@ namespace Selvinix.Systems.Product.ShippingMethod
         }
 
         private IPluginHost myPluginHost = null;
-        private string myPluginName = "12.5.6 Product Tracking";
+        private string myPluginName = "12.5.8 Shipping Method";
         private string myPluginAuthor = "Alex Sample";
         private string myPluginDescription = "This module is the area ShippingMethod form";
         private string myPluginVersion = "1.0.0";
