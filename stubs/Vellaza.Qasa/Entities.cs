@@ -8,10 +8,10 @@ namespace Vellaza.Qasa.BusinessEntities
     public class AtcCode { public int mId { get; set; } public string mCode { get; set; } public string mName { get; set; } }
     public class TransactionBook { public int mId { get; set; } public string mCode { get; set; } public string mName { get; set; } public string mType { get; set; } }
 
-    public class TransactionBookDetails
+    // An account line, of a transaction book or of a product's accounting settings.
+    public class AccountLine
     {
         public int mId { get; set; }
-        public int mTransactionBookId { get; set; }
         public int mChartOfAccountId { get; set; }
         public string mChartOfAccountIdCode { get; set; }
         public string mChartOfAccountIdName { get; set; }
@@ -24,24 +24,14 @@ namespace Vellaza.Qasa.BusinessEntities
         public string mFormulaString { get; set; } = "";
         public string mRemarks { get; set; } = "";
     }
+
+    public class TransactionBookDetails : AccountLine { public int mTransactionBookId { get; set; } }
     public class TransactionBookDetailsCollection : List<TransactionBookDetails> { }
     public class TransactionBookDetailsCriteria { public int mTransactionBookId { get; set; } }
 
-    public class ProductItemLine
+    public class ProductItemLine : AccountLine
     {
-        public int mId { get; set; }
         public int mProductItem { get; set; }
-        public int mChartOfAccountId { get; set; }
-        public string mChartOfAccountIdCode { get; set; }
-        public string mChartOfAccountIdName { get; set; }
-        public string mNormalBalance { get; set; }
-        public bool mIsPayable { get; set; }
-        public bool mNetPurchasesSales { get; set; }
-        public bool mVat { get; set; }
-        public bool mDiscount { get; set; }
-        public int mNoSequence { get; set; }
-        public string mFormulaString { get; set; } = "";
-        public string mRemarks { get; set; } = "";
         [XmlIgnore] public string mDeleteButton { get; set; } = "Delete";
     }
     public class ProductItemPurchase : ProductItemLine { }
