@@ -238,6 +238,7 @@ namespace Tests
             Assert.Equal(("Administrator", "", "0"), (form.DisapprovedByNametextBox.Text, form.ApprovedBytextBox.Text, form.ApprovedByIdlabel.Text));
             Assert.False(C<CheckBox>("PostcheckBox").Checked);
             Press("Save");
+            Assert.Equal("0", form.DisapprovedByIdlabel.Text);
             Product saved = ProductManager.GetList().Single();
             Assert.Equal((0, 1, "Administrator"), (saved.mApprovedById, saved.mDisapprovedById, ProductManager.GetItem(saved.mId).mDisapprovedByName));
         }
