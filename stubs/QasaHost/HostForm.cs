@@ -26,10 +26,7 @@ namespace QasaHost
             {
                 var top = new ToolStripMenuItem(g.Key);
                 foreach (var p in g.OrderBy(p => p.mName))
-                {
-                    var t = p.GetType();
-                    top.DropDownItems.Add(p.mName, null, (s, e) => Open(t));
-                }
+                    top.DropDownItems.Add(p.mName, null, (s, e) => Open(p));
                 menu.Items.Add(top);
             }
             var bar = new ToolStrip();
@@ -55,9 +52,9 @@ namespace QasaHost
             bar.Items.Add(text, null, (s, e) => { if (ActiveMdiChild is ICRUD c) action(c); });
         }
 
-        void Open(Type t)
+        // Initialize gives the plug-in a fresh form each time.
+        void Open(IPlugin p)
         {
-            var p = (IPlugin)Activator.CreateInstance(t);
             p.Host = this;
             p.Initialize();
             p.mForm.MdiParent = this;
