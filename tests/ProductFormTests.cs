@@ -108,6 +108,7 @@ namespace Tests
         {
             Open();
             NewGeneralItem("Rice");
+            Assert.False(C<CheckBox>("ConversioncheckBox").Checked);
             Assert.Equal("FD DG Rice", C<TextBox>("CodetextBox").Text);
             C<TextBox>("ReorderLeveltextBox").Text = "100";
             Assert.Equal(25m.ToString("N2"), C<TextBox>("PercentagetextBox").Text);
@@ -162,19 +163,38 @@ namespace Tests
         [Fact]
         public void EditKeepsUnchangedValuesAndSavesChanges()
         {
-            int id = ProductManager.Save(new Product { mName = "Rice", mShortName = "Rice", mItemType = "General", mProductCategoryId = foods, mInventoryId = piece, mUnitId = piece, mUnitPrice = 1234.5m, mBeginningQty = 1500m, mBufferQty = 2000, mPost = true });
+            int id = ProductManager.Save(new Product { mName = "Rice", mShortName = "Rice", mItemType = "General", mProductCategoryId = foods, mInventoryId = piece, mUnitId = piece, mUnitPrice = 1234.5m, mBeginningQty = 1500m, mBufferQty = 2000, mDiscrepancyRate = 2.5m, mPost = true });
             Open();
 
             DoubleClickRow(List, 0);
             Assert.Equal(1234.5m.ToString("N2"), C<TextBox>("UnitPricetextBox").Text);
             Press("Save");
             Product saved = ProductManager.GetItem(id);
-            Assert.Equal((1234.5m, 1500m, 2000, piece, foods, true), (saved.mUnitPrice, saved.mBeginningQty, saved.mBufferQty, saved.mUnitId, saved.mProductCategoryId, saved.mPost));
+            Assert.Equal((1234.5m, 1500m, 2000, 2.5m, piece, foods, true), (saved.mUnitPrice, saved.mBeginningQty, saved.mBufferQty, saved.mDiscrepancyRate, saved.mUnitId, saved.mProductCategoryId, saved.mPost));
 
             form.EditModeRecord(id);
             C<TextBox>("NametextBox").Text = "Brown Rice";
             Press("Save");
             Assert.Equal("Brown Rice", ProductManager.GetList().Single().mName);
+        }
+
+        [Fact]
+        public void GroupingComboListsTheCategorysGroupingsAndIsSavedWithTheProduct()
+        {
+            int snacks = ProductCategoryManager.Save(new ProductCategory { mCode = "SN", mName = "Snacks", mPost = true });
+            int grains = ProductGroupingManager.Save(new ProductGrouping { mName = "Grains", mCategoryId = foods, mPost = true });
+            int chips = ProductGroupingManager.Save(new ProductGrouping { mName = "Chips", mCategoryId = snacks, mPost = true });
+            Open();
+            NewGeneralItem("Rice");
+            UltraCombo grouping = C<UltraCombo>("GroupingultraCombo");
+            grouping.Value = chips;
+            Assert.Null(grouping.Value);
+            grouping.Value = grains;
+
+            Press("Save");
+            Assert.Equal(grains, ProductManager.GetList().Single().mGroupingId);
+            DoubleClickRow(List, 0);
+            Assert.Equal("Grains", grouping.Text);
         }
 
         [Fact]
@@ -302,6 +322,30 @@ namespace Tests
             Assert.Equal(0, lines.Rows.Count);
             Press("Save");
             Assert.Empty(ProductItemPurchaseManager.GetList(stored));
+        }
+
+        [Fact]
+        public void LineRemovalsNotSavedAreNotCarriedOutOnAnotherProductsSave()
+        {
+            Open();
+            NewGeneralItem("Rice");
+            C<UltraCombo>("PurchasesTransactionBookultraCombo").Value = 1;
+            Call(form, "PurchasesTransactionBookultraCombo_Leave", form, EventArgs.Empty);
+            Press("Save");
+            NewGeneralItem("Sugar");
+            Press("Save");
+            var rice = new ProductItemPurchaseCriteria { mProductItem = ProductItemManager.GetProductItemId(ProductManager.GetList()[0].mId) };
+
+            DoubleClickRow(List, 0);
+            ClickButtonCell(C<UltraGrid>("ultraGrid2"), 0, "mDeleteButton");
+            Press("Cancel");
+            NewGeneralItem("Salt");
+            Press("Save");
+            DoubleClickRow(List, 0);
+            ClickButtonCell(C<UltraGrid>("ultraGrid2"), 0, "mDeleteButton");
+            DoubleClickRow(List, 1);
+            Press("Save");
+            Assert.Equal(3, ProductItemPurchaseManager.GetList(rice).Count);
         }
 
         [Fact]

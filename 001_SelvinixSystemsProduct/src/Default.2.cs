@@ -71,6 +71,11 @@ namespace Selvinix.Systems.Product
             ultraGrid5.SetDataBinding(new ProductItemCashReceiptsCollection(), null, true);
             ultraGrid5.Refresh();
 
+            deleted_ProductItemPurchaseCollection = new ProductItemPurchaseCollection();
+            deleted_ProductItemSalesCollection = new ProductItemSalesCollection();
+            deleted_ProductItemCashDisbursementCollection = new ProductItemCashDisbursementCollection();
+            deleted_ProductItemCashReceiptsCollection = new ProductItemCashReceiptsCollection();
+
             if (mEditMode == true) Close();
 
             ultraGrid2.SetDataBinding(new ProductItemPurchaseCollection(), null, true);
@@ -355,7 +360,7 @@ namespace Selvinix.Systems.Product
 
         private void CategoryultraCombo_ValueChanged_1(object sender, EventArgs e)
         {
-
+            Selvinix.Systems.Utilities.UltraComboUtil.ProductGrouping(GroupingultraCombo, ControlUtil.UltraComboReturnValue(CategoryultraCombo));
         }
 
         #region IRowCountUpdater Members

@@ -160,6 +160,7 @@ namespace Selvinix.Systems.Product
             ApprovedBytextBox.TextChanged += ApprovedBytextBox_TextChanged;
             shortNametextBox.TextChanged += shortNametextBox_TextChanged;
             UnitultraCombo.ValueChanged += UnitultraCombo_ValueChanged;
+            InventoryultraCombo.ValueChanged += UnitultraCombo_ValueChanged;
             GroupingultraCombo.ValueChanged += GroupingultraCombo_ValueChanged;
             CategoryultraCombo.ValueChanged += CategoryultraCombo_ValueChanged_1;
             CategoryultraCombo.KeyDown += CategoryultraCombo_KeyDown;

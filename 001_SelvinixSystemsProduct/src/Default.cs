@@ -498,6 +498,10 @@ namespace Selvinix.Systems.Product
         /// </summary>
         private void LoadFormControlsFromUser(Selvinix.Systems.BusinessEntities.Product myProduct)
         {
+            deleted_ProductItemPurchaseCollection = new ProductItemPurchaseCollection();
+            deleted_ProductItemSalesCollection = new ProductItemSalesCollection();
+            deleted_ProductItemCashDisbursementCollection = new ProductItemCashDisbursementCollection();
+            deleted_ProductItemCashReceiptsCollection = new ProductItemCashReceiptsCollection();
             Idlabel.Text = myProduct.mId.ToString();
             CodetextBox.Text = myProduct.mCode;
             NametextBox.Text = myProduct.mName;
@@ -510,12 +514,8 @@ namespace Selvinix.Systems.Product
             CurrencyultraCombo.Value = myProduct.mCurrencyId;
             InventoryultraCombo.Value = myProduct.mInventoryId;
             InventoryCategoryultraCombo.Value = myProduct.mInventoryTypeId;
-            // The discrepancy rate and reorder level are shown with N0, which drops decimals. They
-            // are read back as decimals, so a rate of 2.5 displays as "3" (or "2", depending on
-            // rounding) and is saved in that rounded form after an edit. Prices and costs keep two
-            // places with N2.
-            DiscrepancyRatetextBox.Text = myProduct.mDiscrepancyRate.ToString("N0");
-            ReorderLeveltextBox.Text = myProduct.mReorderLevel.ToString("N0");
+            DiscrepancyRatetextBox.Text = myProduct.mDiscrepancyRate.ToString("N2");
+            ReorderLeveltextBox.Text = myProduct.mReorderLevel.ToString("N2");
             ConversioncheckBox.Checked = myProduct.mIsconversion;
             ApprovedByIdlabel.Text = myProduct.mApprovedById.ToString();
             DisapprovedByIdlabel.Text = myProduct.mDisapprovedById.ToString();
