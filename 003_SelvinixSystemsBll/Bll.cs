@@ -37,6 +37,19 @@ namespace Selvinix.Systems.Bll
                 return (List<T>)new XmlSerializer(typeof(List<T>)).Deserialize(stream);
         }
 
+        /// <summary>
+        /// Gives the next id of a type as an identity column does: one more than the last id given,
+        /// which is kept in the data folder (type name + ".id"), so an id is never given twice.
+        /// </summary>
+        public static int NextId<T>(int max_id)
+        {
+            string file = Path.Combine(Folder, typeof(T).Name + ".id");
+            int id = Math.Max(max_id, File.Exists(file) ? int.Parse(File.ReadAllText(file)) : 0) + 1;
+            Directory.CreateDirectory(Folder);
+            File.WriteAllText(file, id.ToString());
+            return id;
+        }
+
         public static void Store<T>(List<T> list)
         {
             Directory.CreateDirectory(Folder);
@@ -63,7 +76,7 @@ namespace Selvinix.Systems.Bll
         public static int Save(T item)
         {
             List<T> list = GetList();
-            if (item.mId == 0) item.mId = list.Count == 0 ? 1 : list.Max(x => x.mId) + 1;
+            if (item.mId == 0) item.mId = DataStore.NextId<T>(list.Count == 0 ? 0 : list.Max(x => x.mId));
             int index = list.FindIndex(x => x.mId == item.mId);
             if (index >= 0) list[index] = item;
             else list.Add(item);

@@ -48,6 +48,22 @@ namespace Tests
         }
 
         [Fact]
+        public void ANewProductAfterTheNewestIsDeletedGetsANewIdAndNoLines()
+        {
+            ProductManager.Save(new Product { mName = "Rice" });
+            var sugar = new Product { mName = "Sugar" };
+            int id = ProductManager.Save(sugar);
+            var item = ProductItemManager.GetItem(ProductItemManager.GetProductItemId(id));
+            item.mProductItemPurchaseCollection = new Vellaza.Qasa.BusinessEntities.ProductItemPurchaseCollection { new Vellaza.Qasa.BusinessEntities.ProductItemPurchase() };
+            ProductItemManager.Save(item);
+            ProductManager.Delete(sugar);
+
+            int next = ProductManager.Save(new Product { mName = "Salt" });
+            Assert.Equal(id + 1, next);
+            Assert.Empty(ProductItemManager.GetItem(ProductItemManager.GetProductItemId(next)).mProductItemPurchaseCollection);
+        }
+
+        [Fact]
         public void UserValidateGivesTheRightsOfTheSignedInUserForThatModule()
         {
             bool select = false, insert = false, update = false, delete = false, print = false, approved = false, check = false, noted = false, prepared = false, received = false;
