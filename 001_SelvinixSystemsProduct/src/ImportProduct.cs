@@ -60,7 +60,7 @@ namespace Selvinix.Systems.Product
                         if (columns[c] != null)
                             columns[c].SetValue(item, Convert.ChangeType(values[c].Trim(), columns[c].PropertyType, CultureInfo.InvariantCulture));
                     item.mId = 0;
-                    if (SessionUtil.mUser != null) item.mUserId = SessionUtil.mUser.mId;
+                    if (SessionUtil.mUser != null) { item.mUserId = SessionUtil.mUser.mId; item.mUserFullName = SessionUtil.mUser.mUserFullName; }
                     if (string.IsNullOrEmpty(item.mItemType)) item.mItemType = "General";
                     if (!item.Validate())
                     {

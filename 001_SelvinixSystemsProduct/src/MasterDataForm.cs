@@ -122,7 +122,8 @@ namespace Selvinix.Systems.Product
 
         public void UpdateRowCount(int rowCount)
         {
-            Vellaza.Qasa.Utilities.SessionUtil.mDatarowsCount = rowCount.ToString("N0");
+            // Only the host's own window reports; a registration dialog leaves the count alone.
+            if (MdiParent != null) Vellaza.Qasa.Utilities.SessionUtil.mDatarowsCount = rowCount.ToString("N0");
         }
 
         public void NewRecord()
