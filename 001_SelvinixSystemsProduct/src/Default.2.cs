@@ -71,10 +71,7 @@ namespace Selvinix.Systems.Product
             ultraGrid5.SetDataBinding(new ProductItemCashReceiptsCollection(), null, true);
             ultraGrid5.Refresh();
 
-            deleted_ProductItemPurchaseCollection = new ProductItemPurchaseCollection();
-            deleted_ProductItemSalesCollection = new ProductItemSalesCollection();
-            deleted_ProductItemCashDisbursementCollection = new ProductItemCashDisbursementCollection();
-            deleted_ProductItemCashReceiptsCollection = new ProductItemCashReceiptsCollection();
+            ClearDeletedProductItems();
 
             if (mEditMode == true) Close();
 
@@ -89,6 +86,15 @@ namespace Selvinix.Systems.Product
 
             ultraGrid5.SetDataBinding(new ProductItemCashReceiptsCollection(), null, true);
             ultraGrid5.Refresh();
+        }
+
+        // Line deletions queued for the product being edited; they go with its next save only.
+        private void ClearDeletedProductItems()
+        {
+            deleted_ProductItemPurchaseCollection = new ProductItemPurchaseCollection();
+            deleted_ProductItemSalesCollection = new ProductItemSalesCollection();
+            deleted_ProductItemCashDisbursementCollection = new ProductItemCashDisbursementCollection();
+            deleted_ProductItemCashReceiptsCollection = new ProductItemCashReceiptsCollection();
         }
 
         public void NewRecord()

@@ -498,10 +498,7 @@ namespace Selvinix.Systems.Product
         /// </summary>
         private void LoadFormControlsFromUser(Selvinix.Systems.BusinessEntities.Product myProduct)
         {
-            deleted_ProductItemPurchaseCollection = new ProductItemPurchaseCollection();
-            deleted_ProductItemSalesCollection = new ProductItemSalesCollection();
-            deleted_ProductItemCashDisbursementCollection = new ProductItemCashDisbursementCollection();
-            deleted_ProductItemCashReceiptsCollection = new ProductItemCashReceiptsCollection();
+            ClearDeletedProductItems();
             Idlabel.Text = myProduct.mId.ToString();
             CodetextBox.Text = myProduct.mCode;
             NametextBox.Text = myProduct.mName;
