@@ -158,19 +158,20 @@ namespace Tests
             Assert.Equal(("Fixed Asset", 0m), (saved.mItemType, saved.mReorderLevel));
             Assert.True(C<RadioButton>("ItemradioButton").Checked);
             Assert.Equal("Description:", C<Label>("namelabel").Text);
+            Assert.False(C<TextBox>("CodetextBox").ReadOnly);
         }
 
         [Fact]
         public void EditKeepsUnchangedValuesAndSavesChanges()
         {
-            int id = ProductManager.Save(new Product { mName = "Rice", mShortName = "Rice", mItemType = "General", mProductCategoryId = foods, mInventoryId = piece, mUnitId = piece, mUnitPrice = 1234.5m, mBeginningQty = 1500m, mBufferQty = 2000, mDiscrepancyRate = 2.5m, mPost = true });
+            int id = ProductManager.Save(new Product { mName = "Rice", mShortName = "Rice", mItemType = "General", mProductCategoryId = foods, mInventoryId = piece, mUnitId = piece, mUnitPrice = 1234.5m, mBeginningQty = 1500m, mBufferQty = 2000, mDiscrepancyRate = 2.125m, mReorderLevel = 10.375m, mPost = true });
             Open();
 
             DoubleClickRow(List, 0);
             Assert.Equal(1234.5m.ToString("N2"), C<TextBox>("UnitPricetextBox").Text);
             Press("Save");
             Product saved = ProductManager.GetItem(id);
-            Assert.Equal((1234.5m, 1500m, 2000, 2.5m, piece, foods, true), (saved.mUnitPrice, saved.mBeginningQty, saved.mBufferQty, saved.mDiscrepancyRate, saved.mUnitId, saved.mProductCategoryId, saved.mPost));
+            Assert.Equal((1234.5m, 1500m, 2000, 2.125m, 10.375m, piece, foods, true), (saved.mUnitPrice, saved.mBeginningQty, saved.mBufferQty, saved.mDiscrepancyRate, saved.mReorderLevel, saved.mUnitId, saved.mProductCategoryId, saved.mPost));
 
             form.EditModeRecord(id);
             C<TextBox>("NametextBox").Text = "Brown Rice";

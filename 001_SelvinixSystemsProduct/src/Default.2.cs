@@ -549,6 +549,7 @@ namespace Selvinix.Systems.Product
             if (type == "General")
             {
                 CategoryultraCombo.ReadOnly = false;
+                CodetextBox.ReadOnly = false;
                 categorylabel.Visible = true;
                 label33.Visible = true;
                 InventoryultraCombo.ReadOnly = false;

@@ -251,9 +251,10 @@ namespace Selvinix.Systems.Product
                 FetchData_LoadingUtil.LoadDataWithLoadingForm(() =>
                 {
                     ProductCriteria hCriteria = null;
-                    // Both branches build the same criteria, rebind ultraGrid1 and refresh the
-                    // select-all combos. A change to one branch has to be copied to the other, or
-                    // the list depends on which thread happened to load it.
+                    // Both branches build the same criteria, rebind ultraGrid1, refresh the
+                    // select-all combos and then report the new row count. A change to one branch
+                    // has to be copied to the other, or the list depends on which thread happened
+                    // to load it.
                     if (this.InvokeRequired)
                     {
                         this.Invoke(new System.Action(() =>
@@ -273,6 +274,7 @@ namespace Selvinix.Systems.Product
                             // Runs after the rebind because the combo select-all state is rebuilt
                             // from the rows just bound.
                             RefreshAllSelection(); //refresh combo select all
+                            UpdateRowCount(ultraGrid1.Rows.Count);
                         }));
                     }
                     else
@@ -286,10 +288,8 @@ namespace Selvinix.Systems.Product
                         ultraGrid1.SetDataBinding(ProductManager.GetList(hCriteria), null, true);
                         ultraGrid1.Refresh();
                         RefreshAllSelection(); //refresh combo select all
+                        UpdateRowCount(ultraGrid1.Rows.Count);
                     }
-                    // Reads Rows.Count after the rebind in either branch. Before it, the count
-                    // would belong to the previous list.
-                    UpdateRowCount(ultraGrid1.Rows.Count);
                 });
             }
         }
@@ -511,8 +511,8 @@ namespace Selvinix.Systems.Product
             CurrencyultraCombo.Value = myProduct.mCurrencyId;
             InventoryultraCombo.Value = myProduct.mInventoryId;
             InventoryCategoryultraCombo.Value = myProduct.mInventoryTypeId;
-            DiscrepancyRatetextBox.Text = myProduct.mDiscrepancyRate.ToString("N2");
-            ReorderLeveltextBox.Text = myProduct.mReorderLevel.ToString("N2");
+            DiscrepancyRatetextBox.Text = myProduct.mDiscrepancyRate.ToString("#,0.00##########################");
+            ReorderLeveltextBox.Text = myProduct.mReorderLevel.ToString("#,0.00##########################");
             ConversioncheckBox.Checked = myProduct.mIsconversion;
             ApprovedByIdlabel.Text = myProduct.mApprovedById.ToString();
             DisapprovedByIdlabel.Text = myProduct.mDisapprovedById.ToString();
