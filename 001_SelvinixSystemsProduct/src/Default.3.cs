@@ -301,7 +301,7 @@ namespace Selvinix.Systems.Product
             {
                 foreach (ProductItemCashDisbursement oProductItemCashDisbursement in (ProductItemCashDisbursementCollection)ultraGrid4.DataSource)
                     deleted_ProductItemCashDisbursementCollection.Add(oProductItemCashDisbursement);
-                ultraGrid4.SetDataBinding(new ProductItemSalesCollection(), null, true, true);
+                ultraGrid4.SetDataBinding(new ProductItemCashDisbursementCollection(), null, true, true);
                 ultraGrid4.Refresh();
             }
 

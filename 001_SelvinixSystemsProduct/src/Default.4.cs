@@ -87,6 +87,7 @@ namespace Selvinix.Systems.Product
             // The handler attached here reads the new id from the dialog as it closes.
             default1.FormClosing += new System.Windows.Forms.FormClosingEventHandler(ProductCategory_FormClosing);
             default1.ShowDialog();
+            default1.Dispose();
         }
 
         private void InventoryCategoryultraCombo_EditorButtonClick(object sender, Infragistics.Win.UltraWinEditors.EditorButtonEventArgs e)
@@ -103,6 +104,7 @@ namespace Selvinix.Systems.Product
 
             default1.FormClosing += new System.Windows.Forms.FormClosingEventHandler(InventoryCategory_FormClosing);
             default1.ShowDialog();
+            default1.Dispose();
         }
 
         private void LocationultraCombo_EditorButtonClick(object sender, Infragistics.Win.UltraWinEditors.EditorButtonEventArgs e)
@@ -119,6 +121,7 @@ namespace Selvinix.Systems.Product
 
             default1.FormClosing += new System.Windows.Forms.FormClosingEventHandler(ProductLocation_FormClosing);
             default1.ShowDialog();
+            default1.Dispose();
         }
 
         private void DepartmentultraCombo_EditorButtonClick(object sender, Infragistics.Win.UltraWinEditors.EditorButtonEventArgs e)
@@ -135,6 +138,7 @@ namespace Selvinix.Systems.Product
 
             default1.FormClosing += new System.Windows.Forms.FormClosingEventHandler(Department_FormClosing);
             default1.ShowDialog();
+            default1.Dispose();
         }
 
         private void SupplierultraCombo_EditorButtonClick(object sender, Infragistics.Win.UltraWinEditors.EditorButtonEventArgs e)
@@ -151,6 +155,7 @@ namespace Selvinix.Systems.Product
 
             default1.FormClosing += new System.Windows.Forms.FormClosingEventHandler(Supplier_FormClosing);
             default1.ShowDialog();
+            default1.Dispose();
         }
 
         private void CategoryultraCombo_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
@@ -173,6 +178,7 @@ namespace Selvinix.Systems.Product
 
                 default1.FormClosing += new System.Windows.Forms.FormClosingEventHandler(ProductCategory_FormClosing);
                 default1.ShowDialog();
+                default1.Dispose();
             }
             else
             {
