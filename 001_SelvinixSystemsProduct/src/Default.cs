@@ -511,6 +511,8 @@ namespace Selvinix.Systems.Product
             CurrencyultraCombo.Value = myProduct.mCurrencyId;
             InventoryultraCombo.Value = myProduct.mInventoryId;
             InventoryCategoryultraCombo.Value = myProduct.mInventoryTypeId;
+            // At least two places, and every further place the value holds, so that a save without
+            // changes writes back the stored value.
             DiscrepancyRatetextBox.Text = myProduct.mDiscrepancyRate.ToString("#,0.00##########################");
             ReorderLeveltextBox.Text = myProduct.mReorderLevel.ToString("#,0.00##########################");
             ConversioncheckBox.Checked = myProduct.mIsconversion;
