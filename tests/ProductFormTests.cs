@@ -247,10 +247,10 @@ namespace Tests
             NewGeneralItem("Rice");
 
             Dialogs.Next.Enqueue(SignIn("admin", "wrong"));
-            Call(form, "AprrovedpictureBox_Click", form, EventArgs.Empty);
+            Call(form, "ApprovedpictureBox_Click", form, EventArgs.Empty);
             Assert.Equal("", form.ApprovedBytextBox.Text);
             Dialogs.Next.Enqueue(SignIn("admin", "admin"));
-            Call(form, "AprrovedpictureBox_Click", form, EventArgs.Empty);
+            Call(form, "ApprovedpictureBox_Click", form, EventArgs.Empty);
             Assert.Equal(("Administrator", "1"), (form.ApprovedBytextBox.Text, form.ApprovedByIdlabel.Text));
             Assert.True(C<CheckBox>("PostcheckBox").Enabled);
 

@@ -403,7 +403,7 @@ namespace Selvinix.Systems.Product
         public void EditModeRecord(int ref_id)
         {
             Selvinix.Systems.BusinessEntities.Product oProduct = ProductManager.GetItem(ref_id);
-            LoadFormControlsFromUser(oProduct);
+            LoadFormControlsFromProduct(oProduct);
             ControlUtil.ExpandPanel(splitContainer1);
             CodetextBox.Focus();
         }
@@ -433,17 +433,17 @@ namespace Selvinix.Systems.Product
             var oCollection = (ProductItemPurchaseCollection) ultraGrid2.DataSource;
             // The clicked button's row is read through ActiveRow, so this relies on the click
             // having made that row active.
-            var oPFR = (ProductItemPurchase) ultraGrid2.ActiveRow.ListObject;
+            var oProductItemPurchase = (ProductItemPurchase) ultraGrid2.ActiveRow.ListObject;
             // The line is removed from the bound collection and the grid rebound so it disappears
             // at once.
-            oCollection.Remove(oPFR);
+            oCollection.Remove(oProductItemPurchase);
             ultraGrid2.SetDataBinding(oCollection, null, true);
             ultraGrid2.Refresh();
 
             // A line with mId 0 was never saved, so there is nothing to delete later and it is
             // simply dropped.
-            if (oPFR.mId == 0) return;
-            deleted_ProductItemPurchaseCollection.Add(oPFR);
+            if (oProductItemPurchase.mId == 0) return;
+            deleted_ProductItemPurchaseCollection.Add(oProductItemPurchase);
         }
 
         #endregion
@@ -459,14 +459,14 @@ namespace Selvinix.Systems.Product
 
             var oCollection = (ProductItemSalesCollection) ultraGrid3.DataSource;
             // ActiveRow is taken to be the row whose delete button was clicked.
-            var oPFR = (ProductItemSales) ultraGrid3.ActiveRow.ListObject;
-            oCollection.Remove(oPFR);
+            var oProductItemSales = (ProductItemSales) ultraGrid3.ActiveRow.ListObject;
+            oCollection.Remove(oProductItemSales);
             ultraGrid3.SetDataBinding(oCollection, null, true);
             ultraGrid3.Refresh();
 
             // Only saved sales lines, those with a non-zero mId, are kept for deletion on save.
-            if (oPFR.mId == 0) return;
-            deleted_ProductItemSalesCollection.Add(oPFR);
+            if (oProductItemSales.mId == 0) return;
+            deleted_ProductItemSalesCollection.Add(oProductItemSales);
         }
 
         #endregion

@@ -132,7 +132,7 @@ namespace Selvinix.Systems.Product
             ApprovedBytextBox = F(out label35, "Approved By:", new TextBox { ReadOnly = true }, 1, 10);
             DisapprovedByNametextBox = F(out label37, "Disapproved By:", new TextBox { ReadOnly = true }, 1, 11);
             PostcheckBox = new CheckBox { Text = "Post", Location = new Point(343, 308), Width = 80, Enabled = false };
-            AprrovedpictureBox = new PictureBox { BackColor = Color.LimeGreen, Cursor = Cursors.Hand, Location = new Point(451, 306), Size = new Size(22, 22) };
+            ApprovedpictureBox = new PictureBox { BackColor = Color.LimeGreen, Cursor = Cursors.Hand, Location = new Point(451, 306), Size = new Size(22, 22) };
             label38 = new Label { Text = "Approve", AutoSize = true, Location = new Point(476, 310) };
             DisapprovedpictureBox = new PictureBox { BackColor = Color.IndianRed, Cursor = Cursors.Hand, Location = new Point(553, 306), Size = new Size(22, 22) };
             label28 = new Label { Text = "Disapprove", AutoSize = true, Location = new Point(578, 310) };
@@ -152,7 +152,7 @@ namespace Selvinix.Systems.Product
             ultraTabPageControl4 = P("Sales", panel12 = new Panel(), label42 = new Label(), SalesTransactionBookultraCombo = new UltraCombo(), searchAccountsControl12 = new SearchAccountsControl1(), ultraGrid3 = new UltraGrid());
             ultraTabPageControl5 = P("Cash Disbursement", panel13 = new Panel(), label43 = new Label(), CashDisbursementTransactionBookultraCombo = new UltraCombo(), searchAccountsControl13 = new SearchAccountsControl1(), ultraGrid4 = new UltraGrid());
             ultraTabPageControl6 = P("Cash Receipts", panel14 = new Panel(), label44 = new Label(), CashReceiptsTransactionBookultraCombo = new UltraCombo(), searchAccountsControl14 = new SearchAccountsControl1(), ultraGrid5 = new UltraGrid());
-            panel2.Controls.AddRange(new Control[] { PostcheckBox, AprrovedpictureBox, label38, DisapprovedpictureBox, label28, conversiongroupBox, ultraTabControl2 });
+            panel2.Controls.AddRange(new Control[] { PostcheckBox, ApprovedpictureBox, label38, DisapprovedpictureBox, label28, conversiongroupBox, ultraTabControl2 });
             splitContainer1.Panel2.Controls.AddRange(new Control[] { panel2, panel1 });
 
             // Field events
@@ -162,14 +162,14 @@ namespace Selvinix.Systems.Product
             UnitultraCombo.ValueChanged += UnitultraCombo_ValueChanged;
             InventoryultraCombo.ValueChanged += UnitultraCombo_ValueChanged;
             GroupingultraCombo.ValueChanged += GroupingultraCombo_ValueChanged;
-            CategoryultraCombo.ValueChanged += CategoryultraCombo_ValueChanged_1;
+            CategoryultraCombo.ValueChanged += CategoryultraCombo_ValueChanged;
             CategoryultraCombo.KeyDown += CategoryultraCombo_KeyDown;
             CategoryultraCombo.EditorButtonClick += CategoryultraCombo_EditorButtonClick;
             InventoryCategoryultraCombo.EditorButtonClick += InventoryCategoryultraCombo_EditorButtonClick;
             LocationultraCombo.EditorButtonClick += LocationultraCombo_EditorButtonClick;
             DepartmentultraCombo.EditorButtonClick += DepartmentultraCombo_EditorButtonClick;
             SupplierultraCombo.EditorButtonClick += SupplierultraCombo_EditorButtonClick;
-            AprrovedpictureBox.Click += AprrovedpictureBox_Click;
+            ApprovedpictureBox.Click += ApprovedpictureBox_Click;
             DisapprovedpictureBox.Click += DisapprovedpictureBox_Click;
             PurchasesTransactionBookultraCombo.Leave += PurchasesTransactionBookultraCombo_Leave;
             SalesTransactionBookultraCombo.Leave += SalesTransactionBookultraCombo_Leave;

@@ -46,7 +46,7 @@ namespace Selvinix.Systems.Product
         private void EndEditing()
         {
             // Clear all input on panel 2
-            ControlUtil.ClearConent(splitContainer1.Panel2);
+            ControlUtil.ClearContent(splitContainer1.Panel2);
             // Hide panel 2
             ControlUtil.HidePanel(splitContainer1);
 
@@ -253,7 +253,7 @@ namespace Selvinix.Systems.Product
 
             Selvinix.Systems.BusinessEntities.Product myData = Selvinix.Systems.Bll.ProductManager.GetItem(this._mId);
             // Load data from database to Form's controls
-            LoadFormControlsFromUser(myData);
+            LoadFormControlsFromProduct(myData);
 
             // expand Panel 2
             ControlUtil.ExpandPanel(splitContainer1);
@@ -353,10 +353,10 @@ namespace Selvinix.Systems.Product
 
             foreach (Selvinix.Systems.BusinessEntities.Product mh in myData)
             {
-                Selvinix.Systems.BusinessEntities.Product myCriteria = Selvinix.Systems.Bll.ProductManager.GetItem(mh.mId);
-                myCriteria.mUserFullName = Selvinix.Systems.Utilities.SessionUtil.mUser.mUserFullName;
+                Selvinix.Systems.BusinessEntities.Product myProduct = Selvinix.Systems.Bll.ProductManager.GetItem(mh.mId);
+                myProduct.mUserFullName = Selvinix.Systems.Utilities.SessionUtil.mUser.mUserFullName;
 
-                ProductManager.Save(myCriteria);
+                ProductManager.Save(myProduct);
 
             }
 
@@ -364,7 +364,7 @@ namespace Selvinix.Systems.Product
             MessageUtil.Message("Product sync in Product Acctg. Settings");             
         }
 
-        private void CategoryultraCombo_ValueChanged_1(object sender, EventArgs e)
+        private void CategoryultraCombo_ValueChanged(object sender, EventArgs e)
         {
             Selvinix.Systems.Utilities.UltraComboUtil.ProductGrouping(GroupingultraCombo, ControlUtil.UltraComboReturnValue(CategoryultraCombo));
         }
@@ -382,7 +382,7 @@ namespace Selvinix.Systems.Product
         #endregion
 
         #region Approve/Dissappoved Method
-        private void AprrovedpictureBox_Click(object sender, EventArgs e)
+        private void ApprovedpictureBox_Click(object sender, EventArgs e)
         {
             if (this.allow_approved == false)
             {
@@ -500,7 +500,7 @@ namespace Selvinix.Systems.Product
         private void ResetButton_Click(object sender, EventArgs e)
         {
             if (int.Parse(ApprovedByIdlabel.Text) == 0)
-                ControlUtil.ClearConent(splitContainer1.Panel2);
+                ControlUtil.ClearContent(splitContainer1.Panel2);
             else
                 MessageUtil.Message("You can't reset the fields, this item is already approved.");
         }

@@ -99,7 +99,7 @@ namespace Selvinix.Systems.Product
         private Panel panel7;
         public TextBox OnhandQtytextBox;
         private Label label31;
-        private PictureBox AprrovedpictureBox;
+        private PictureBox ApprovedpictureBox;
         private Label label2;
         public TextBox PercentagetextBox;
         private Label label32;
@@ -299,7 +299,7 @@ namespace Selvinix.Systems.Product
         /// grid is dropped from this collection. Removals are recorded separately in the deleted
         /// collection that SaveProduct attaches first.
         /// </summary>
-        private void LoadProductItemPurchaseFromFromControls(Vellaza.Qasa.BusinessEntities.ProductItem myProductItem)
+        private void LoadProductItemPurchaseFromFormControls(Vellaza.Qasa.BusinessEntities.ProductItem myProductItem)
         {            
             Vellaza.Qasa.BusinessEntities.ProductItemPurchaseCollection myProductItemPurchaseCollection =
                     new Vellaza.Qasa.BusinessEntities.ProductItemPurchaseCollection();
@@ -314,7 +314,7 @@ namespace Selvinix.Systems.Product
             myProductItem.mProductItemPurchaseCollection = myProductItemPurchaseCollection;
         }
 
-        private void LoadProductItemSalesFromFromControls(Vellaza.Qasa.BusinessEntities.ProductItem myProductItem)
+        private void LoadProductItemSalesFromFormControls(Vellaza.Qasa.BusinessEntities.ProductItem myProductItem)
         {
             Vellaza.Qasa.BusinessEntities.ProductItemSalesCollection myProductItemSalesCollection =
                     new Vellaza.Qasa.BusinessEntities.ProductItemSalesCollection();
@@ -329,7 +329,7 @@ namespace Selvinix.Systems.Product
             myProductItem.mProductItemSalesCollection = myProductItemSalesCollection;
         }
 
-        private void LoadProductItemCashDisbursementFromFromControls(Vellaza.Qasa.BusinessEntities.ProductItem myProductItem)
+        private void LoadProductItemCashDisbursementFromFormControls(Vellaza.Qasa.BusinessEntities.ProductItem myProductItem)
         {
             Vellaza.Qasa.BusinessEntities.ProductItemCashDisbursementCollection myProductItemCashDisbursementCollection =
                     new Vellaza.Qasa.BusinessEntities.ProductItemCashDisbursementCollection();
@@ -344,7 +344,7 @@ namespace Selvinix.Systems.Product
             myProductItem.mProductItemCashDisbursementCollection = myProductItemCashDisbursementCollection;
         }
 
-        private void LoadProductItemCashReceiptsFromFromControls(Vellaza.Qasa.BusinessEntities.ProductItem myProductItem)
+        private void LoadProductItemCashReceiptsFromFormControls(Vellaza.Qasa.BusinessEntities.ProductItem myProductItem)
         {
             Vellaza.Qasa.BusinessEntities.ProductItemCashReceiptsCollection myProductItemCashReceiptsCollection =
                     new Vellaza.Qasa.BusinessEntities.ProductItemCashReceiptsCollection();
@@ -385,13 +385,13 @@ namespace Selvinix.Systems.Product
                     // Each deleted collection is assigned before the current grid rows are loaded,
                     // so one save carries both the removals and the rows that remain.
                     newItem.mProductItemPurchaseCollectionDeleted = deleted_ProductItemPurchaseCollection;
-                    LoadProductItemPurchaseFromFromControls(newItem);
+                    LoadProductItemPurchaseFromFormControls(newItem);
                     newItem.mProductItemSalesCollectionDeleted = deleted_ProductItemSalesCollection;
-                    LoadProductItemSalesFromFromControls(newItem);
+                    LoadProductItemSalesFromFormControls(newItem);
                     newItem.mProductItemCashDisbursementCollectionDeleted = deleted_ProductItemCashDisbursementCollection;
-                    LoadProductItemCashDisbursementFromFromControls(newItem);
+                    LoadProductItemCashDisbursementFromFormControls(newItem);
                     newItem.mProductItemCashReceiptsCollectionDeleted = deleted_ProductItemCashReceiptsCollection;
-                    LoadProductItemCashReceiptsFromFromControls(newItem);
+                    LoadProductItemCashReceiptsFromFormControls(newItem);
                     newItem.mUserFullName = Vellaza.Qasa.Utilities.SessionUtil.user_full_name;
 
                     int hItemId = Vellaza.Qasa.Bll.ProductItemManager.Save(newItem);
@@ -496,7 +496,7 @@ namespace Selvinix.Systems.Product
         /// Fills the form from a product, then loads the purchase and sales grids when a product
         /// item exists for it.
         /// </summary>
-        private void LoadFormControlsFromUser(Selvinix.Systems.BusinessEntities.Product myProduct)
+        private void LoadFormControlsFromProduct(Selvinix.Systems.BusinessEntities.Product myProduct)
         {
             ClearDeletedProductItems();
             Idlabel.Text = myProduct.mId.ToString();

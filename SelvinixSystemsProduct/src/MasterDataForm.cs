@@ -106,7 +106,7 @@ namespace Selvinix.Systems.Product
 
         private void EndEditing()
         {
-            ControlUtil.ClearConent(splitContainer1.Panel2);
+            ControlUtil.ClearContent(splitContainer1.Panel2);
             ControlUtil.HidePanel(splitContainer1);
             Idlabel.Text = "0";
         }

@@ -72,7 +72,7 @@ namespace Selvinix.Systems.Utilities
         /// <summary>
         /// Clears every input inside the control and leaves "0" in the id labels.
         /// </summary>
-        public static void ClearConent(Control parent)
+        public static void ClearContent(Control parent)
         {
             foreach (Control ctrl in parent.Controls)
             {
@@ -90,7 +90,7 @@ namespace Selvinix.Systems.Utilities
                     ((DateTimePicker)ctrl).Value = DateTime.Now;
                     ((DateTimePicker)ctrl).Checked = false;
                 }
-                else if (ctrl is Panel || ctrl is GroupBox || ctrl is TabControl || ctrl is SplitContainer) ClearConent(ctrl);
+                else if (ctrl is Panel || ctrl is GroupBox || ctrl is TabControl || ctrl is SplitContainer) ClearContent(ctrl);
             }
         }
 
