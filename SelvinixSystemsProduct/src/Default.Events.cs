@@ -291,7 +291,7 @@ namespace Selvinix.Systems.Product
         {
             Selvinix.Systems.Utilities.SessionUtil.UserValidate(ref this.allow_select, ref this.allow_insert, ref this.allow_update, ref this.allow_delete, ref this.allow_print,
                                   ref this.allow_approved, ref this.allow_checked, ref this.allow_noted, ref this.allow_prepared, ref this.allow_received,
-                                         10011);
+                                         (int)Modules.Product);
             ThemeUtil.Controls(splitContainer1.Panel2);
             ControlUtil.TextBoxEnterLeaveEventHandler(splitContainer1.Panel2);
 
@@ -458,7 +458,7 @@ namespace Selvinix.Systems.Product
 
                 half = num * percentHalf;
 
-                PercentagetextBox.Text = string.Format("{0}", half.ToString("N2"));
+                PercentagetextBox.Text = half.ToString("N2");
             }
         }
         #endregion
@@ -645,7 +645,7 @@ namespace Selvinix.Systems.Product
         private void filteredButton_Click(object sender, EventArgs e)
         {
             ToolStripButton clickedButton = sender as ToolStripButton;
-            FilteredData(clickedButton.Text.ToString());
+            FilteredData(clickedButton.Text);
         }
 
         private void refreshtoolStripButton_Click(object sender, EventArgs e)

@@ -261,7 +261,7 @@ namespace Selvinix.Systems.Product
             else
             {
                 // Trims the short name, and uses an empty string if the text is null.
-                var shortName = string.Format("{0}", shortNametextBox.Text != null ? shortNametextBox.Text.Trim() : string.Empty);
+                var shortName = shortNametextBox.Text != null ? shortNametextBox.Text.Trim() : string.Empty;
                 // A category with no code, or one not found, is written as "NA" so the code always
                 // has three parts.
                 var productCode = productCategory != null && productCategory.mCode != null ? productCategory.mCode : "NA";

@@ -394,7 +394,7 @@ namespace Selvinix.Systems.Product
                     LoadProductItemCashReceiptsFromFormControls(newItem);
                     newItem.mUserFullName = Vellaza.Qasa.Utilities.SessionUtil.user_full_name;
 
-                    int hItemId = Vellaza.Qasa.Bll.ProductItemManager.Save(newItem);
+                    Vellaza.Qasa.Bll.ProductItemManager.Save(newItem);
                 }
                  
 
@@ -418,13 +418,10 @@ namespace Selvinix.Systems.Product
         }
 
         /// <summary>
-        /// Copies the form into myProduct. The Product fetched for _mId at the start is never read
-        /// in this method.
+        /// Copies the form into myProduct.
         /// </summary>
         private void LoadProductFromFormControls(Selvinix.Systems.BusinessEntities.Product myProduct)
         {
-            Selvinix.Systems.BusinessEntities.Product mProduct = ProductManager.GetItem(_mId);
-
             // Idlabel, ApprovedByIdlabel and DisapprovedByIdlabel must hold integer text.
             // int.Parse throws on empty or non-numeric text, so the form reset has to write a
             // number, such as 0, into these labels.

@@ -17,11 +17,6 @@ using Infragistics.Win.UltraWinEditors;
 
 #endregion
 
-#region " CRYSTAL REPORTS NAMESPACE"
-
-
-#endregion
-
 #region " SELVINIX CLASS NAMESPACE"
 
 using Selvinix.Systems.Bll;
@@ -60,10 +55,7 @@ namespace Selvinix.Systems.Utilities
             myUltraCombo.ValueMember = "mId";
             myUltraCombo.DisplayMember = "mName";
 
-            // The whole list is loaded first and then filtered. The result is the same as
-            // filtering it directly.
-            List<Unit> list = UnitManager.GetList().ToList();
-            myUltraCombo.SetDataBinding(list.Where(x => x.mPost == true).ToList(), null);
+            myUltraCombo.SetDataBinding(UnitManager.GetList().Where(x => x.mPost == true).ToList(), null);
             myUltraCombo.Refresh();
         }
         public static void ProductType(UltraCombo myUltraCombo, int category_id)
@@ -111,8 +103,7 @@ namespace Selvinix.Systems.Utilities
             myUltraCombo.ValueMember = "mId";
             myUltraCombo.DisplayMember = "mName";
 
-            List<Department> list = DepartmentManager.GetList().ToList();
-            myUltraCombo.SetDataBinding(list.Where(x => x.mPost == true).ToList(), null);
+            myUltraCombo.SetDataBinding(DepartmentManager.GetList().Where(x => x.mPost == true).ToList(), null);
             myUltraCombo.Refresh();
         }
         public static void Division(UltraCombo myUltraCombo)
@@ -283,8 +274,7 @@ namespace Selvinix.Systems.Utilities
             myUltraCombo.ValueMember = "mId";
             myUltraCombo.DisplayMember = "mName";
 
-            List<Operator> list = OperatorManager.GetList().ToList();
-            myUltraCombo.SetDataBinding(list.Where(x => x.mPost == true).ToList(), null);
+            myUltraCombo.SetDataBinding(OperatorManager.GetList().Where(x => x.mPost == true).ToList(), null);
             myUltraCombo.Refresh();
         }
 

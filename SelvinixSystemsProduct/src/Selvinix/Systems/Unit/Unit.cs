@@ -15,14 +15,14 @@ namespace Selvinix.Systems.Unit
         private string myPluginAuthor = "Alex Morgan";
         private string myPluginDescription = "This module is the area Unit form";
         private string myPluginVersion = "1.0.0";
-        private string myGroupKey = ("Maintenance");
-        private string myItemKey = ("Unit");
+        private string myGroupKey = "Maintenance";
+        private string myItemKey = "Unit";
         private string myImageName = @"images\ChartOfAccount.png";
         /// <summary>
         /// The id is the numeric value of Modules.UnitForm, so it follows that enum member.
         /// </summary>
         private int myModuleId = Convert.ToInt32(Modules.UnitForm);
-        private string myModulePart = ("Qiss");
+        private string myModulePart = "Qiss";
 
         /// <summary>
         /// Until Initialize runs, mForm returns this instance, which has no host or plugin
@@ -61,22 +61,22 @@ namespace Selvinix.Systems.Unit
 
         public string mGroupKey
         {
-            get { return (myGroupKey); }
+            get { return myGroupKey; }
         }
 
         public string mItemKey
         {
-            get { return (myItemKey); }
+            get { return myItemKey; }
         }
 
         public string mImageName
         {
-            get { return (myImageName); }
+            get { return myImageName; }
         }
 
         public int mModuleId
         {
-            get { return (myModuleId); }
+            get { return myModuleId; }
         }
 
         public Form mForm
@@ -106,7 +106,7 @@ namespace Selvinix.Systems.Unit
 
         public string mModulePart
         {
-            get { return (myModulePart); }
+            get { return myModulePart; }
         }
         #endregion PluginImplementation
     }
