@@ -41,20 +41,20 @@ namespace Tests
             Application.DoEvents();
         }
 
-        private T C<T>(string name) => Get<T>(form, name);
-        private UltraGrid List => C<UltraGrid>("ultraGrid1");
+        private T Field<T>(string name) => Get<T>(form, name);
+        private UltraGrid List => Field<UltraGrid>("ultraGrid1");
         private string Names => string.Join(" ", List.Rows.Select(x => ((Product)x.ListObject).mName));
         private void Press(string button) => Dialogs.Click(form, button);
 
         private void NewGeneralItem(string name)
         {
             form.NewRecord();
-            C<UltraCombo>("CategoryultraCombo").Value = foods;
-            C<UltraCombo>("InventoryCategoryultraCombo").Value = dryGoods;
-            C<UltraCombo>("UnitultraCombo").Value = piece;
-            C<UltraCombo>("InventoryultraCombo").Value = piece;
-            C<TextBox>("shortNametextBox").Text = name;
-            C<TextBox>("NametextBox").Text = name;
+            Field<UltraCombo>("CategoryultraCombo").Value = foods;
+            Field<UltraCombo>("InventoryCategoryultraCombo").Value = dryGoods;
+            Field<UltraCombo>("UnitultraCombo").Value = piece;
+            Field<UltraCombo>("InventoryultraCombo").Value = piece;
+            Field<TextBox>("shortNametextBox").Text = name;
+            Field<TextBox>("NametextBox").Text = name;
         }
 
         [Fact]
@@ -66,22 +66,22 @@ namespace Tests
 
             Assert.Equal("Rice Sugar", Names);
             Assert.Equal("2", Vellaza.Qasa.Utilities.SessionUtil.mDatarowsCount);
-            C<UltraCombo>("UnitultraCombo").Value = box;
-            Assert.Equal("Box", C<UltraCombo>("UnitultraCombo").Text);
+            Field<UltraCombo>("UnitultraCombo").Value = box;
+            Assert.Equal("Box", Field<UltraCombo>("UnitultraCombo").Text);
 
-            DateTimePicker from = C<DateTimePicker>("dateTimePicker1"), to = C<DateTimePicker>("dateTimePicker2");
+            DateTimePicker from = Field<DateTimePicker>("dateTimePicker1"), to = Field<DateTimePicker>("dateTimePicker2");
             from.Value = DateTime.Today.AddDays(1);
             to.Value = DateTime.Today.AddDays(5);
-            C<Button>("searchbutton").PerformClick();
+            Field<Button>("searchbutton").PerformClick();
             Assert.Equal("", Names);
             from.Value = DateTime.Today;
-            C<Button>("searchbutton").PerformClick();
+            Field<Button>("searchbutton").PerformClick();
             Assert.Equal("Rice Sugar", Names);
 
             int sack = UnitManager.Save(new Unit { mName = "Sack", mPost = true });
-            C<ToolStripButton>("refreshtoolStripButton").PerformClick();
-            C<UltraCombo>("UnitultraCombo").Value = sack;
-            Assert.Equal("Sack", C<UltraCombo>("UnitultraCombo").Text);
+            Field<ToolStripButton>("refreshtoolStripButton").PerformClick();
+            Field<UltraCombo>("UnitultraCombo").Value = sack;
+            Assert.Equal("Sack", Field<UltraCombo>("UnitultraCombo").Text);
         }
 
         [Fact]
@@ -98,7 +98,7 @@ namespace Tests
             foreach (var filter in new[] { "All=Old Refused Low", "New Item(s)=Refused Low", "For Approval=Refused", "Approved Item(s)=Old Low", "Disapproved Item(s)=Refused", "For Reorder=Low" })
             {
                 string[] parts = filter.Split('=');
-                C<ToolStrip>("toolStrip1").Items.Cast<ToolStripItem>().First(x => x.Text == parts[0]).PerformClick();
+                Field<ToolStrip>("toolStrip1").Items.Cast<ToolStripItem>().First(x => x.Text == parts[0]).PerformClick();
                 Assert.Equal(parts[1], Names);
             }
         }
@@ -108,19 +108,19 @@ namespace Tests
         {
             Open();
             NewGeneralItem("Rice");
-            Assert.False(C<CheckBox>("ConversioncheckBox").Checked);
-            Assert.Equal("FD DG Rice", C<TextBox>("CodetextBox").Text);
-            C<TextBox>("ReorderLeveltextBox").Text = "100";
-            Assert.Equal(25m.ToString("N2"), C<TextBox>("PercentagetextBox").Text);
-            C<UltraCombo>("UnitultraCombo").Value = box;
-            Assert.True(C<CheckBox>("ConversioncheckBox").Checked);
+            Assert.False(Field<CheckBox>("ConversioncheckBox").Checked);
+            Assert.Equal("FD DG Rice", Field<TextBox>("CodetextBox").Text);
+            Field<TextBox>("ReorderLeveltextBox").Text = "100";
+            Assert.Equal(25m.ToString("N2"), Field<TextBox>("PercentagetextBox").Text);
+            Field<UltraCombo>("UnitultraCombo").Value = box;
+            Assert.True(Field<CheckBox>("ConversioncheckBox").Checked);
 
             Press("Save");
 
             Product saved = ProductManager.GetList().Single();
             Assert.Equal(("FD DG Rice", "General", box, piece, 100m, true), (saved.mCode, saved.mItemType, saved.mUnitId, saved.mInventoryId, saved.mReorderLevel, saved.mIsconversion));
             Assert.Equal("Rice", Names);
-            Assert.True(C<SplitContainer>("splitContainer1").Panel2Collapsed);
+            Assert.True(Field<SplitContainer>("splitContainer1").Panel2Collapsed);
         }
 
         [Fact]
@@ -128,14 +128,14 @@ namespace Tests
         {
             Open();
             form.NewRecord();
-            C<TextBox>("NametextBox").Text = "Rice";
-            C<UltraCombo>("InventoryultraCombo").Text = "Crate";
+            Field<TextBox>("NametextBox").Text = "Rice";
+            Field<UltraCombo>("InventoryultraCombo").Text = "Crate";
 
             Assert.Equal(0, form.SaveRecords());
             Assert.Matches("Category .*Inventory Unit .*Short Name .*Inventory Unit does not exist", Dialogs.Seen.Last());
 
             NewGeneralItem("Rice");
-            C<TextBox>("NametextBox").Text = "";
+            Field<TextBox>("NametextBox").Text = "";
             Assert.Equal(0, form.SaveRecords());
             Assert.Contains("Name", Dialogs.Seen.Last());
             Assert.Empty(ProductManager.GetList());
@@ -146,19 +146,19 @@ namespace Tests
         {
             Open();
             form.NewRecord();
-            C<RadioButton>("fixedAssetradioButton").Checked = true;
-            Assert.True(C<UltraCombo>("CategoryultraCombo").ReadOnly);
-            Assert.Equal("Asset Name:", C<Label>("namelabel").Text);
-            C<TextBox>("NametextBox").Text = "Truck";
-            C<TextBox>("ReorderLeveltextBox").Text = "5";
+            Field<RadioButton>("fixedAssetradioButton").Checked = true;
+            Assert.True(Field<UltraCombo>("CategoryultraCombo").ReadOnly);
+            Assert.Equal("Asset Name:", Field<Label>("namelabel").Text);
+            Field<TextBox>("NametextBox").Text = "Truck";
+            Field<TextBox>("ReorderLeveltextBox").Text = "5";
 
             Press("Save");
 
             Product saved = ProductManager.GetList().Single();
             Assert.Equal(("Fixed Asset", 0m), (saved.mItemType, saved.mReorderLevel));
-            Assert.True(C<RadioButton>("ItemradioButton").Checked);
-            Assert.Equal("Description:", C<Label>("namelabel").Text);
-            Assert.False(C<TextBox>("CodetextBox").ReadOnly);
+            Assert.True(Field<RadioButton>("ItemradioButton").Checked);
+            Assert.Equal("Description:", Field<Label>("namelabel").Text);
+            Assert.False(Field<TextBox>("CodetextBox").ReadOnly);
         }
 
         [Fact]
@@ -168,13 +168,13 @@ namespace Tests
             Open();
 
             DoubleClickRow(List, 0);
-            Assert.Equal(1234.5m.ToString("N2"), C<TextBox>("UnitPricetextBox").Text);
+            Assert.Equal(1234.5m.ToString("N2"), Field<TextBox>("UnitPricetextBox").Text);
             Press("Save");
             Product saved = ProductManager.GetItem(id);
             Assert.Equal((1234.5m, 1500m, 2000, 2.125m, 10.375m, piece, foods, true), (saved.mUnitPrice, saved.mBeginningQty, saved.mBufferQty, saved.mDiscrepancyRate, saved.mReorderLevel, saved.mUnitId, saved.mProductCategoryId, saved.mPost));
 
             form.EditModeRecord(id);
-            C<TextBox>("NametextBox").Text = "Brown Rice";
+            Field<TextBox>("NametextBox").Text = "Brown Rice";
             Press("Save");
             Assert.Equal("Brown Rice", ProductManager.GetList().Single().mName);
         }
@@ -187,7 +187,7 @@ namespace Tests
             int chips = ProductGroupingManager.Save(new ProductGrouping { mName = "Chips", mCategoryId = snacks, mPost = true });
             Open();
             NewGeneralItem("Rice");
-            UltraCombo grouping = C<UltraCombo>("GroupingultraCombo");
+            UltraCombo grouping = Field<UltraCombo>("GroupingultraCombo");
             grouping.Value = chips;
             Assert.Null(grouping.Value);
             grouping.Value = grains;
@@ -219,16 +219,16 @@ namespace Tests
             Open();
             NewGeneralItem("Rice");
             Press("Cancel");
-            Assert.Equal("", C<TextBox>("NametextBox").Text);
-            Assert.True(C<SplitContainer>("splitContainer1").Panel2Collapsed);
+            Assert.Equal("", Field<TextBox>("NametextBox").Text);
+            Assert.True(Field<SplitContainer>("splitContainer1").Panel2Collapsed);
 
             NewGeneralItem("Rice");
             form.Resetbutton.PerformClick();
-            Assert.Equal("", C<TextBox>("NametextBox").Text);
+            Assert.Equal("", Field<TextBox>("NametextBox").Text);
             NewGeneralItem("Rice");
             form.ApprovedByIdlabel.Text = "1";
             form.Resetbutton.PerformClick();
-            Assert.Equal("Rice", C<TextBox>("NametextBox").Text);
+            Assert.Equal("Rice", Field<TextBox>("NametextBox").Text);
             Assert.Contains("already approved", Dialogs.Seen.Last());
         }
 
@@ -252,12 +252,12 @@ namespace Tests
             Dialogs.Next.Enqueue(SignIn("admin", "admin"));
             Call(form, "ApprovedpictureBox_Click", form, EventArgs.Empty);
             Assert.Equal(("Administrator", "1"), (form.ApprovedBytextBox.Text, form.ApprovedByIdlabel.Text));
-            Assert.True(C<CheckBox>("PostcheckBox").Enabled);
+            Assert.True(Field<CheckBox>("PostcheckBox").Enabled);
 
             Dialogs.Next.Enqueue(SignIn("admin", "admin"));
             Call(form, "DisapprovedpictureBox_Click", form, EventArgs.Empty);
             Assert.Equal(("Administrator", "", "0"), (form.DisapprovedByNametextBox.Text, form.ApprovedBytextBox.Text, form.ApprovedByIdlabel.Text));
-            Assert.False(C<CheckBox>("PostcheckBox").Checked);
+            Assert.False(Field<CheckBox>("PostcheckBox").Checked);
             Press("Save");
             Assert.Equal("0", form.DisapprovedByIdlabel.Text);
             Product saved = ProductManager.GetList().Single();
@@ -270,7 +270,7 @@ namespace Tests
             DataStore.Store(new List<Product> { new Product { mId = 7, mName = "Rice", mDate = DateTime.Today } });
             Open();
 
-            C<Button>("button1").PerformClick();
+            Field<Button>("button1").PerformClick();
             Assert.Equal("Administrator", ProductItemManager.GetItem(ProductItemManager.GetProductItemId(7)).mUserFullName);
             Assert.Contains("Product sync in Product Acctg. Settings", Dialogs.Seen.Last());
 
@@ -294,13 +294,13 @@ namespace Tests
         {
             Open();
             NewGeneralItem("Rice");
-            UltraCombo book = C<UltraCombo>("PurchasesTransactionBookultraCombo");
-            UltraGrid lines = C<UltraGrid>("ultraGrid2");
+            UltraCombo book = Field<UltraCombo>("PurchasesTransactionBookultraCombo");
+            UltraGrid lines = Field<UltraGrid>("ultraGrid2");
             book.Value = 1;
             Call(form, "PurchasesTransactionBookultraCombo_Leave", book, EventArgs.Empty);
             Assert.Equal(3, lines.Rows.Count);
 
-            SearchAccountsControl1 search = C<SearchAccountsControl1>("searchAccountsControl11");
+            SearchAccountsControl1 search = Field<SearchAccountsControl1>("searchAccountsControl11");
             search.Controls.OfType<TextBox>().First().Text = "payable";
             DoubleClickRow(search.mUltraGrid, 0);
             Assert.Equal("Accounts Payable", ((ProductItemPurchase)lines.Rows[3].ListObject).mChartOfAccountIdName);
@@ -330,7 +330,7 @@ namespace Tests
         {
             Open();
             NewGeneralItem("Rice");
-            C<UltraCombo>("PurchasesTransactionBookultraCombo").Value = 1;
+            Field<UltraCombo>("PurchasesTransactionBookultraCombo").Value = 1;
             Call(form, "PurchasesTransactionBookultraCombo_Leave", form, EventArgs.Empty);
             Press("Save");
             NewGeneralItem("Sugar");
@@ -338,12 +338,12 @@ namespace Tests
             var rice = new ProductItemPurchaseCriteria { mProductItem = ProductItemManager.GetProductItemId(ProductManager.GetList()[0].mId) };
 
             DoubleClickRow(List, 0);
-            ClickButtonCell(C<UltraGrid>("ultraGrid2"), 0, "mDeleteButton");
+            ClickButtonCell(Field<UltraGrid>("ultraGrid2"), 0, "mDeleteButton");
             Press("Cancel");
             NewGeneralItem("Salt");
             Press("Save");
             DoubleClickRow(List, 0);
-            ClickButtonCell(C<UltraGrid>("ultraGrid2"), 0, "mDeleteButton");
+            ClickButtonCell(Field<UltraGrid>("ultraGrid2"), 0, "mDeleteButton");
             DoubleClickRow(List, 1);
             Press("Save");
             Assert.Equal(3, ProductItemPurchaseManager.GetList(rice).Count);
@@ -356,7 +356,7 @@ namespace Tests
             form.NewRecord();
             foreach (string kind in new[] { "Category", "InventoryCategory", "Location", "Department", "Supplier" })
             {
-                UltraCombo combo = C<UltraCombo>(kind + "ultraCombo");
+                UltraCombo combo = Field<UltraCombo>(kind + "ultraCombo");
                 combo.Text = "New " + kind;
                 Dialogs.Next.Enqueue(dialog => Dialogs.Click(dialog, "Save"));
                 Call(form, kind + "ultraCombo_EditorButtonClick", combo, new EditorButtonEventArgs());
@@ -364,7 +364,7 @@ namespace Tests
                 Assert.NotNull(combo.Value);
             }
 
-            UltraCombo category = C<UltraCombo>("CategoryultraCombo");
+            UltraCombo category = Field<UltraCombo>("CategoryultraCombo");
             category.Text = "Snacks";
             Dialogs.Next.Enqueue(dialog => Dialogs.Click(dialog, "Yes"));
             Dialogs.Next.Enqueue(dialog => Dialogs.Click(dialog, "Save"));
@@ -379,9 +379,9 @@ namespace Tests
             form = new Default { mICRUDToServer = true, _ItemFromCanvass = "Sugar", _SupplierId = supplier, _UnitId = piece };
             form.Show();
             Application.DoEvents();
-            Assert.Equal(("Sugar", (object)supplier, (object)piece), (C<TextBox>("NametextBox").Text, C<UltraCombo>("SupplierultraCombo").Value, C<UltraCombo>("InventoryultraCombo").Value));
-            C<UltraCombo>("CategoryultraCombo").Value = foods;
-            C<TextBox>("shortNametextBox").Text = "Sugar";
+            Assert.Equal(("Sugar", (object)supplier, (object)piece), (Field<TextBox>("NametextBox").Text, Field<UltraCombo>("SupplierultraCombo").Value, Field<UltraCombo>("InventoryultraCombo").Value));
+            Field<UltraCombo>("CategoryultraCombo").Value = foods;
+            Field<TextBox>("shortNametextBox").Text = "Sugar";
 
             Press("Save");
             Assert.Equal(ProductManager.GetList().Single().mId, form.mProductId);

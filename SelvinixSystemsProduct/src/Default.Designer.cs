@@ -11,30 +11,30 @@ namespace Selvinix.Systems.Product
     partial class Default
     {
         // Caption label and input in one of the two columns of the field panel.
-        private C F<C>(out Label l, string t, C c, int col, int row, int w = 210) where C : Control
+        private TControl Field<TControl>(out Label label, string caption, TControl control, int column, int row, int width = 210) where TControl : Control
         {
-            int x = 8 + col * 335, y = 8 + row * 25;
-            l = new Label { Text = t, AutoSize = true, Location = new Point(x, y + 3) };
-            c.SetBounds(x + 108, y, w, 22);
-            panel2.Controls.AddRange(new Control[] { l, c });
-            return c;
+            int x = 8 + column * 335, y = 8 + row * 25;
+            label = new Label { Text = caption, AutoSize = true, Location = new Point(x, y + 3) };
+            control.SetBounds(x + 108, y, width, 22);
+            panel2.Controls.AddRange(new Control[] { label, control });
+            return control;
         }
 
         // A transaction-book tab: book combo on top, account search below it, the account grid filling the rest.
-        private UltraTabPageControl P(string t, Panel p, Label l, UltraCombo c, SearchAccountsControl1 s, UltraGrid g)
+        private UltraTabPageControl TransactionBookPage(string caption, Panel bookPanel, Label bookLabel, UltraCombo bookCombo, SearchAccountsControl1 search, UltraGrid grid)
         {
-            var page = new UltraTabPageControl { Text = t };
-            p.Dock = DockStyle.Top;
-            p.Height = 28;
-            l.Text = "Transaction Book:";
-            l.SetBounds(4, 7, 100, 16);
-            c.SetBounds(108, 3, 260, 22);
-            p.Controls.AddRange(new Control[] { l, c });
-            s.Dock = DockStyle.Top;
-            g.Dock = DockStyle.Fill;
-            g.InitializeLayout += ultraGrid2_InitializeLayout;
-            g.InitializeRow += ultraGrid2_InitializeRow;
-            page.Controls.AddRange(new Control[] { g, s, p });
+            var page = new UltraTabPageControl { Text = caption };
+            bookPanel.Dock = DockStyle.Top;
+            bookPanel.Height = 28;
+            bookLabel.Text = "Transaction Book:";
+            bookLabel.SetBounds(4, 7, 100, 16);
+            bookCombo.SetBounds(108, 3, 260, 22);
+            bookPanel.Controls.AddRange(new Control[] { bookLabel, bookCombo });
+            search.Dock = DockStyle.Top;
+            grid.Dock = DockStyle.Fill;
+            grid.InitializeLayout += ultraGrid2_InitializeLayout;
+            grid.InitializeRow += ultraGrid2_InitializeRow;
+            page.Controls.AddRange(new Control[] { grid, search, bookPanel });
             ultraTabControl2.TabPages.Add(page);
             return page;
         }
@@ -95,42 +95,42 @@ namespace Selvinix.Systems.Product
             icrudButton1._CancelTransaction += icrudButton1__CancelTransaction;
 
             panel2 = new Panel { Dock = DockStyle.Fill, AutoScroll = true };
-            statuspanel = F(out label1, "Type:", new Panel(), 0, 0);
+            statuspanel = Field(out label1, "Type:", new Panel(), 0, 0);
             ItemradioButton = new RadioButton { Text = "General", Location = new Point(0, 1), Width = 80 };
             fixedAssetradioButton = new RadioButton { Text = "Fixed Asset", Location = new Point(85, 1), Width = 110 };
             statuspanel.Controls.AddRange(new Control[] { ItemradioButton, fixedAssetradioButton });
             ItemradioButton.CheckedChanged += ItemradioButton_CheckedChanged;
             fixedAssetradioButton.CheckedChanged += ItemradioButton_CheckedChanged;
 
-            CategoryultraCombo = F(out categorylabel, "Category:", new UltraCombo(), 0, 1);
+            CategoryultraCombo = Field(out categorylabel, "Category:", new UltraCombo(), 0, 1);
             label33 = new Label { Text = "*", ForeColor = Color.Red, AutoSize = true, Location = new Point(100, 36) };
             panel2.Controls.Add(label33);
-            InventoryCategoryultraCombo = F(out label5, "Inventory Category:", new UltraCombo(), 0, 2);
-            shortNametextBox = F(out label6, "Short Name:", new TextBox(), 0, 3);
-            CodetextBox = F(out label4, "Code:", new TextBox(), 0, 4);
-            NametextBox = F(out namelabel, "Description:", new TextBox(), 0, 5);
-            UnitultraCombo = F(out label7, "Unit:", new UltraCombo(), 0, 6);
-            InventoryultraCombo = F(out label8, "Inventory Unit:", new UltraCombo(), 0, 7);
-            TrackingultraCombo = F(out label9, "Tracking:", new UltraCombo(), 0, 8);
-            LocationultraCombo = F(out label10, "Location:", new UltraCombo(), 0, 9);
-            GroupingultraCombo = F(out label11, "Grouping:", new UltraCombo(), 0, 10);
-            DepartmentultraCombo = F(out label36, "Department:", new UltraCombo(), 0, 11);
-            SupplierultraCombo = F(out label29, "Supplier:", new UltraCombo(), 0, 12);
-            CurrencyultraCombo = F(out label17, "Currency:", new UltraCombo(), 0, 13);
-            AtcCodeultraCombo = F(out label34, "ATC Code:", new UltraCombo(), 0, 14);
+            InventoryCategoryultraCombo = Field(out label5, "Inventory Category:", new UltraCombo(), 0, 2);
+            shortNametextBox = Field(out label6, "Short Name:", new TextBox(), 0, 3);
+            CodetextBox = Field(out label4, "Code:", new TextBox(), 0, 4);
+            NametextBox = Field(out namelabel, "Description:", new TextBox(), 0, 5);
+            UnitultraCombo = Field(out label7, "Unit:", new UltraCombo(), 0, 6);
+            InventoryultraCombo = Field(out label8, "Inventory Unit:", new UltraCombo(), 0, 7);
+            TrackingultraCombo = Field(out label9, "Tracking:", new UltraCombo(), 0, 8);
+            LocationultraCombo = Field(out label10, "Location:", new UltraCombo(), 0, 9);
+            GroupingultraCombo = Field(out label11, "Grouping:", new UltraCombo(), 0, 10);
+            DepartmentultraCombo = Field(out label36, "Department:", new UltraCombo(), 0, 11);
+            SupplierultraCombo = Field(out label29, "Supplier:", new UltraCombo(), 0, 12);
+            CurrencyultraCombo = Field(out label17, "Currency:", new UltraCombo(), 0, 13);
+            AtcCodeultraCombo = Field(out label34, "ATC Code:", new UltraCombo(), 0, 14);
 
-            UnitPricetextBox = F(out UnitPricelabel, "Unit Price:", new TextBox(), 1, 0);
-            UnitCosttextBox = F(out label23, "Unit Cost:", new TextBox(), 1, 1);
-            BeginningQtytextBox = F(out label24, "Beginning Qty:", new TextBox(), 1, 2);
-            OnhandQtytextBox = F(out label31, "On-hand Qty:", new TextBox { ReadOnly = true }, 1, 3);
-            bufferQtytextBox = F(out label25, "Buffer Qty:", new TextBox(), 1, 4);
-            gitQtytextBox = F(out label26, "GIT Qty:", new TextBox(), 1, 5);
-            DiscrepancyRatetextBox = F(out label13, "Discrepancy Rate:", new TextBox(), 1, 6);
-            ReorderLeveltextBox = F(out label14, "Reorder Level:", new TextBox(), 1, 7);
-            PercentagetextBox = F(out label32, "Percentage:", new TextBox(), 1, 8);
-            RemarkstextBox = F(out label27, "Remarks:", new TextBox(), 1, 9);
-            ApprovedBytextBox = F(out label35, "Approved By:", new TextBox { ReadOnly = true }, 1, 10);
-            DisapprovedByNametextBox = F(out label37, "Disapproved By:", new TextBox { ReadOnly = true }, 1, 11);
+            UnitPricetextBox = Field(out UnitPricelabel, "Unit Price:", new TextBox(), 1, 0);
+            UnitCosttextBox = Field(out label23, "Unit Cost:", new TextBox(), 1, 1);
+            BeginningQtytextBox = Field(out label24, "Beginning Qty:", new TextBox(), 1, 2);
+            OnhandQtytextBox = Field(out label31, "On-hand Qty:", new TextBox { ReadOnly = true }, 1, 3);
+            bufferQtytextBox = Field(out label25, "Buffer Qty:", new TextBox(), 1, 4);
+            gitQtytextBox = Field(out label26, "GIT Qty:", new TextBox(), 1, 5);
+            DiscrepancyRatetextBox = Field(out label13, "Discrepancy Rate:", new TextBox(), 1, 6);
+            ReorderLeveltextBox = Field(out label14, "Reorder Level:", new TextBox(), 1, 7);
+            PercentagetextBox = Field(out label32, "Percentage:", new TextBox(), 1, 8);
+            RemarkstextBox = Field(out label27, "Remarks:", new TextBox(), 1, 9);
+            ApprovedBytextBox = Field(out label35, "Approved By:", new TextBox { ReadOnly = true }, 1, 10);
+            DisapprovedByNametextBox = Field(out label37, "Disapproved By:", new TextBox { ReadOnly = true }, 1, 11);
             PostcheckBox = new CheckBox { Text = "Post", Location = new Point(343, 308), Width = 80, Enabled = false };
             ApprovedpictureBox = new PictureBox { BackColor = Color.LimeGreen, Cursor = Cursors.Hand, Location = new Point(451, 306), Size = new Size(22, 22) };
             label38 = new Label { Text = "Approve", AutoSize = true, Location = new Point(476, 310) };
@@ -148,10 +148,10 @@ namespace Selvinix.Systems.Product
             conversiongroupBox.Controls.AddRange(new Control[] { ConversioncheckBox, label2, ConversionultraCombo, label3, OperatorultraCombo, label15, ConversionValuetextBox });
 
             ultraTabControl2 = new UltraTabControl { Location = new Point(8, 412), Size = new Size(655, 225) };
-            ultraTabPageControl3 = P("Purchases", TransactionBookpanel = new Panel(), label41 = new Label(), PurchasesTransactionBookultraCombo = new UltraCombo(), searchAccountsControl11 = new SearchAccountsControl1(), ultraGrid2 = new UltraGrid());
-            ultraTabPageControl4 = P("Sales", panel12 = new Panel(), label42 = new Label(), SalesTransactionBookultraCombo = new UltraCombo(), searchAccountsControl12 = new SearchAccountsControl1(), ultraGrid3 = new UltraGrid());
-            ultraTabPageControl5 = P("Cash Disbursement", panel13 = new Panel(), label43 = new Label(), CashDisbursementTransactionBookultraCombo = new UltraCombo(), searchAccountsControl13 = new SearchAccountsControl1(), ultraGrid4 = new UltraGrid());
-            ultraTabPageControl6 = P("Cash Receipts", panel14 = new Panel(), label44 = new Label(), CashReceiptsTransactionBookultraCombo = new UltraCombo(), searchAccountsControl14 = new SearchAccountsControl1(), ultraGrid5 = new UltraGrid());
+            ultraTabPageControl3 = TransactionBookPage("Purchases", TransactionBookpanel = new Panel(), label41 = new Label(), PurchasesTransactionBookultraCombo = new UltraCombo(), searchAccountsControl11 = new SearchAccountsControl1(), ultraGrid2 = new UltraGrid());
+            ultraTabPageControl4 = TransactionBookPage("Sales", panel12 = new Panel(), label42 = new Label(), SalesTransactionBookultraCombo = new UltraCombo(), searchAccountsControl12 = new SearchAccountsControl1(), ultraGrid3 = new UltraGrid());
+            ultraTabPageControl5 = TransactionBookPage("Cash Disbursement", panel13 = new Panel(), label43 = new Label(), CashDisbursementTransactionBookultraCombo = new UltraCombo(), searchAccountsControl13 = new SearchAccountsControl1(), ultraGrid4 = new UltraGrid());
+            ultraTabPageControl6 = TransactionBookPage("Cash Receipts", panel14 = new Panel(), label44 = new Label(), CashReceiptsTransactionBookultraCombo = new UltraCombo(), searchAccountsControl14 = new SearchAccountsControl1(), ultraGrid5 = new UltraGrid());
             panel2.Controls.AddRange(new Control[] { PostcheckBox, ApprovedpictureBox, label38, DisapprovedpictureBox, label28, conversiongroupBox, ultraTabControl2 });
             splitContainer1.Panel2.Controls.AddRange(new Control[] { panel2, panel1 });
 

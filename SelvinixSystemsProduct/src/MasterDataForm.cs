@@ -73,12 +73,12 @@ namespace Selvinix.Systems.Product
             collapsePanelControl1._HidePanel += (s, e) => ControlUtil.HidePanel(splitContainer1);
         }
 
-        private C Field<C>(string caption, C c, int y) where C : Control
+        private TControl Field<TControl>(string caption, TControl control, int y) where TControl : Control
         {
             splitContainer1.Panel2.Controls.Add(new Label { Text = caption, Location = new Point(12, y + 3), AutoSize = true });
-            c.SetBounds(90, y, 220, 22);
-            splitContainer1.Panel2.Controls.Add(c);
-            return c;
+            control.SetBounds(90, y, 220, 22);
+            splitContainer1.Panel2.Controls.Add(control);
+            return control;
         }
 
         public void Default_Load(object sender, EventArgs e)
@@ -115,9 +115,9 @@ namespace Selvinix.Systems.Product
         {
             LoadList();
             if (CategoryultraCombo == null) return;
-            var v = CategoryultraCombo.Value;
+            var selected = CategoryultraCombo.Value;
             UltraComboUtil.ProductCategory(CategoryultraCombo);
-            CategoryultraCombo.Value = v;
+            CategoryultraCombo.Value = selected;
         }
 
         public void UpdateRowCount(int rowCount)

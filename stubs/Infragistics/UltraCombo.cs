@@ -14,38 +14,38 @@ namespace Infragistics.Win.UltraWinGrid
 {
     public class UltraCombo : UserControl
     {
-        ComboBox c = new ComboBox { Dock = DockStyle.Fill };
-        Button b;
-        object v;
-        bool ro;
-        AutoCompleteMode am;
-        EventHandler<EditorButtonEventArgs> eb;
+        ComboBox myComboBox = new ComboBox { Dock = DockStyle.Fill };
+        Button myEditorButton;
+        object myLastValue;
+        bool myReadOnly;
+        AutoCompleteMode myAutoCompleteMode;
+        EventHandler<EditorButtonEventArgs> myEditorButtonClick;
         public string ValueMember { get; set; }
-        public string DisplayMember { get => c.DisplayMember; set => c.DisplayMember = value; }
+        public string DisplayMember { get => myComboBox.DisplayMember; set => myComboBox.DisplayMember = value; }
         public event EventHandler ValueChanged;
 
         public UltraCombo()
         {
-            Controls.Add(c);
-            Height = c.Height;
-            c.KeyDown += (s, e) => OnKeyDown(e);
-            c.SelectedIndexChanged += Chg;
-            c.TextChanged += Chg;
+            Controls.Add(myComboBox);
+            Height = myComboBox.Height;
+            myComboBox.KeyDown += (s, e) => OnKeyDown(e);
+            myComboBox.SelectedIndexChanged += RaiseValueChangedIfNew;
+            myComboBox.TextChanged += RaiseValueChangedIfNew;
         }
 
-        void Chg(object s, EventArgs e)
+        void RaiseValueChangedIfNew(object sender, EventArgs e)
         {
-            var n = Value;
-            if (!Equals(n, v)) { v = n; ValueChanged?.Invoke(this, EventArgs.Empty); }
+            var value = Value;
+            if (!Equals(value, myLastValue)) { myLastValue = value; ValueChanged?.Invoke(this, EventArgs.Empty); }
         }
 
-        object V(object i) => i.GetType().GetProperty(ValueMember).GetValue(i);
+        object ItemValue(object item) => item.GetType().GetProperty(ValueMember).GetValue(item);
 
         public void SetDataBinding(object dataSource, string dataMember)
         {
             var old = Value;
-            c.Items.Clear();
-            if (dataSource is IEnumerable e) c.Items.AddRange(e.Cast<object>().ToArray());
+            myComboBox.Items.Clear();
+            if (dataSource is IEnumerable e) myComboBox.Items.AddRange(e.Cast<object>().ToArray());
             Value = old;
         }
 
@@ -53,29 +53,29 @@ namespace Infragistics.Win.UltraWinGrid
         {
             get
             {
-                var i = c.SelectedItem;
-                if (i == null || c.GetItemText(i) != c.Text) i = c.Items.Cast<object>().FirstOrDefault(x => c.GetItemText(x) == c.Text);
-                return i == null ? null : V(i);
+                var item = myComboBox.SelectedItem;
+                if (item == null || myComboBox.GetItemText(item) != myComboBox.Text) item = myComboBox.Items.Cast<object>().FirstOrDefault(x => myComboBox.GetItemText(x) == myComboBox.Text);
+                return item == null ? null : ItemValue(item);
             }
             set
             {
-                c.SelectedIndex = c.Items.Cast<object>().ToList().FindIndex(x => Equals(V(x), value));
-                if (c.SelectedIndex < 0) c.Text = "";
-                Chg(null, null);
+                myComboBox.SelectedIndex = myComboBox.Items.Cast<object>().ToList().FindIndex(x => Equals(ItemValue(x), value));
+                if (myComboBox.SelectedIndex < 0) myComboBox.Text = "";
+                RaiseValueChangedIfNew(null, null);
             }
         }
 
-        public override string Text { get => c.Text; set => c.Text = value; }
-        public bool ReadOnly { get => ro; set => c.Enabled = !(ro = value); }
+        public override string Text { get => myComboBox.Text; set => myComboBox.Text = value; }
+        public bool ReadOnly { get => myReadOnly; set => myComboBox.Enabled = !(myReadOnly = value); }
 
         public AutoCompleteMode AutoCompleteMode
         {
-            get => am;
+            get => myAutoCompleteMode;
             set
             {
-                am = value;
-                c.AutoCompleteMode = (System.Windows.Forms.AutoCompleteMode)Math.Max(0, (int)value - 1);
-                c.AutoCompleteSource = AutoCompleteSource.ListItems;
+                myAutoCompleteMode = value;
+                myComboBox.AutoCompleteMode = (System.Windows.Forms.AutoCompleteMode)Math.Max(0, (int)value - 1);
+                myComboBox.AutoCompleteSource = AutoCompleteSource.ListItems;
             }
         }
 
@@ -83,13 +83,13 @@ namespace Infragistics.Win.UltraWinGrid
         {
             add
             {
-                eb += value;
-                if (b != null) return;
-                b = new Button { Text = "...", Dock = DockStyle.Right, Width = 22, TabStop = false };
-                b.Click += (s, e) => eb?.Invoke(this, new EditorButtonEventArgs());
-                Controls.Add(b);
+                myEditorButtonClick += value;
+                if (myEditorButton != null) return;
+                myEditorButton = new Button { Text = "...", Dock = DockStyle.Right, Width = 22, TabStop = false };
+                myEditorButton.Click += (s, e) => myEditorButtonClick?.Invoke(this, new EditorButtonEventArgs());
+                Controls.Add(myEditorButton);
             }
-            remove => eb -= value;
+            remove => myEditorButtonClick -= value;
         }
 
         public new void Refresh() => base.Refresh();

@@ -21,8 +21,8 @@ namespace Infragistics.Win.UltraWinGrid
 
     public class UltraGrid : UserControl
     {
-        DataGridView g = new DataGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false, AllowUserToDeleteRows = false, RowHeadersVisible = false };
-        PropertyInfo[] ps = new PropertyInfo[0];
+        DataGridView myGrid = new DataGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false, AllowUserToDeleteRows = false, RowHeadersVisible = false };
+        PropertyInfo[] myProperties = new PropertyInfo[0];
         public object DataSource { get; private set; }
         public RowsCollection Rows { get; } = new RowsCollection();
         public UltraGridRow ActiveRow { get; set; }
@@ -34,27 +34,27 @@ namespace Infragistics.Win.UltraWinGrid
 
         public UltraGrid()
         {
-            Controls.Add(g);
-            g.CurrentCellChanged += (s, e) => { if (g.CurrentRow != null && g.CurrentRow.Index < Rows.Count) ActiveRow = Rows[g.CurrentRow.Index]; };
-            g.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0) DoubleClickRow?.Invoke(this, new DoubleClickRowEventArgs(ActiveRow = Rows[e.RowIndex])); };
-            g.CellContentClick += (s, e) =>
+            Controls.Add(myGrid);
+            myGrid.CurrentCellChanged += (s, e) => { if (myGrid.CurrentRow != null && myGrid.CurrentRow.Index < Rows.Count) ActiveRow = Rows[myGrid.CurrentRow.Index]; };
+            myGrid.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0) DoubleClickRow?.Invoke(this, new DoubleClickRowEventArgs(ActiveRow = Rows[e.RowIndex])); };
+            myGrid.CellContentClick += (s, e) =>
             {
                 if (e.RowIndex < 0 || e.ColumnIndex < 0) return;
-                var c = Rows[e.RowIndex].Cells.l[e.ColumnIndex];
-                if (c.Style == ColumnStyle.Button) { ActiveRow = c.Row; ClickCellButton?.Invoke(this, new CellEventArgs(c)); }
+                var cell = Rows[e.RowIndex].Cells.list[e.ColumnIndex];
+                if (cell.Style == ColumnStyle.Button) { ActiveRow = cell.Row; ClickCellButton?.Invoke(this, new CellEventArgs(cell)); }
             };
-            g.CellValueChanged += (s, e) => { try { ps[e.ColumnIndex].SetValue(Rows[e.RowIndex].ListObject, g[e.ColumnIndex, e.RowIndex].Value); } catch { } };
-            g.KeyDown += (s, e) =>
+            myGrid.CellValueChanged += (s, e) => { try { myProperties[e.ColumnIndex].SetValue(Rows[e.RowIndex].ListObject, myGrid[e.ColumnIndex, e.RowIndex].Value); } catch { } };
+            myGrid.KeyDown += (s, e) =>
             {
                 OnKeyDown(e);
-                var rs = g.SelectedCells.Cast<DataGridViewCell>().Select(c => c.RowIndex).Distinct().OrderBy(i => i).Select(i => Rows[i]).ToArray();
-                if (e.KeyCode != Keys.Delete || rs.Length == 0) return;
+                var rows = myGrid.SelectedCells.Cast<DataGridViewCell>().Select(c => c.RowIndex).Distinct().OrderBy(i => i).Select(i => Rows[i]).ToArray();
+                if (e.KeyCode != Keys.Delete || rows.Length == 0) return;
                 e.Handled = true;
-                var a = new BeforeRowsDeletedEventArgs(rs);
-                BeforeRowsDeleted?.Invoke(this, a);
-                if (a.Cancel || !(DataSource is IList l)) return;
-                foreach (var r in rs) l.Remove(r.ListObject);
-                SetDataBinding(l, null);
+                var args = new BeforeRowsDeletedEventArgs(rows);
+                BeforeRowsDeleted?.Invoke(this, args);
+                if (args.Cancel || !(DataSource is IList list)) return;
+                foreach (var row in rows) list.Remove(row.ListObject);
+                SetDataBinding(list, null);
             };
         }
 
@@ -64,28 +64,28 @@ namespace Infragistics.Win.UltraWinGrid
         {
             DataSource = dataSource;
             var items = (dataSource as IEnumerable)?.Cast<object>().ToList() ?? new List<object>();
-            var t = dataSource?.GetType().GetInterfaces().FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IEnumerable<>))?.GetGenericArguments()[0] ?? items.FirstOrDefault()?.GetType();
+            var itemType = dataSource?.GetType().GetInterfaces().FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IEnumerable<>))?.GetGenericArguments()[0] ?? items.FirstOrDefault()?.GetType();
             // Plain values only, base class members first.
-            ps = t == null ? new PropertyInfo[0] : t.GetProperties().Where(p => p.CanRead && p.GetIndexParameters().Length == 0 && (p.PropertyType.IsValueType || p.PropertyType == typeof(string)))
-                .OrderBy(p => { int d = 0; for (var b = p.DeclaringType; b != null; b = b.BaseType) d++; return d; }).ToArray();
+            myProperties = itemType == null ? new PropertyInfo[0] : itemType.GetProperties().Where(p => p.CanRead && p.GetIndexParameters().Length == 0 && (p.PropertyType.IsValueType || p.PropertyType == typeof(string)))
+                .OrderBy(p => { int depth = 0; for (var type = p.DeclaringType; type != null; type = type.BaseType) depth++; return depth; }).ToArray();
             ActiveRow = null;
-            Rows.l = new List<UltraGridRow>();
-            g.Rows.Clear();
-            g.Columns.Clear();
-            foreach (var p in ps)
+            Rows.list = new List<UltraGridRow>();
+            myGrid.Rows.Clear();
+            myGrid.Columns.Clear();
+            foreach (var p in myProperties)
             {
-                var c = p.PropertyType == typeof(bool) ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
-                c.Name = c.HeaderText = p.Name;
-                c.ValueType = p.PropertyType;
-                g.Columns.Add(c);
+                var column = p.PropertyType == typeof(bool) ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
+                column.Name = column.HeaderText = p.Name;
+                column.ValueType = p.PropertyType;
+                myGrid.Columns.Add(column);
             }
-            Rows.l = items.Select((o, i) => new UltraGridRow(g, i, o, ps)).ToList();
-            foreach (var r in Rows) g.Rows.Add(r.Cells.l.Select(c => c.Value).ToArray());
-            var a = new InitializeLayoutEventArgs(new UltraGridLayout());
-            InitializeLayout?.Invoke(this, a);
-            g.ReadOnly = a.Layout.Override.AllowUpdate != DefaultableBoolean.True;
-            g.SelectionMode = a.Layout.Override.CellClickAction == CellClickAction.CellSelect ? DataGridViewSelectionMode.CellSelect : DataGridViewSelectionMode.FullRowSelect;
-            foreach (var r in Rows) InitializeRow?.Invoke(this, new InitializeRowEventArgs(r));
+            Rows.list = items.Select((item, index) => new UltraGridRow(myGrid, index, item, myProperties)).ToList();
+            foreach (var row in Rows) myGrid.Rows.Add(row.Cells.list.Select(c => c.Value).ToArray());
+            var args = new InitializeLayoutEventArgs(new UltraGridLayout());
+            InitializeLayout?.Invoke(this, args);
+            myGrid.ReadOnly = args.Layout.Override.AllowUpdate != DefaultableBoolean.True;
+            myGrid.SelectionMode = args.Layout.Override.CellClickAction == CellClickAction.CellSelect ? DataGridViewSelectionMode.CellSelect : DataGridViewSelectionMode.FullRowSelect;
+            foreach (var row in Rows) InitializeRow?.Invoke(this, new InitializeRowEventArgs(row));
         }
 
         public new void Refresh() => base.Refresh();
@@ -93,20 +93,20 @@ namespace Infragistics.Win.UltraWinGrid
 
     public class RowsCollection : IEnumerable<UltraGridRow>
     {
-        internal List<UltraGridRow> l = new List<UltraGridRow>();
-        public int Count => l.Count;
-        public UltraGridRow this[int i] => l[i];
-        public IEnumerator<UltraGridRow> GetEnumerator() => l.GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => l.GetEnumerator();
+        internal List<UltraGridRow> list = new List<UltraGridRow>();
+        public int Count => list.Count;
+        public UltraGridRow this[int index] => list[index];
+        public IEnumerator<UltraGridRow> GetEnumerator() => list.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => list.GetEnumerator();
     }
 
     public class UltraGridRow
     {
-        internal UltraGridRow(DataGridView g, int i, object o, PropertyInfo[] ps)
+        internal UltraGridRow(DataGridView grid, int index, object listObject, PropertyInfo[] properties)
         {
-            Index = i;
-            ListObject = o;
-            Cells.l = ps.Select((p, c) => new UltraGridCell(this, g, p, c)).ToList();
+            Index = index;
+            ListObject = listObject;
+            Cells.list = properties.Select((property, column) => new UltraGridCell(this, grid, property, column)).ToList();
         }
         public int Index { get; }
         public object ListObject { get; }
@@ -115,25 +115,25 @@ namespace Infragistics.Win.UltraWinGrid
 
     public class CellsCollection
     {
-        internal List<UltraGridCell> l;
-        public bool Exists(string key) => l.Any(c => c.p.Name == key);
-        public UltraGridCell this[string key] => l.First(c => c.p.Name == key);
+        internal List<UltraGridCell> list;
+        public bool Exists(string key) => list.Any(c => c.property.Name == key);
+        public UltraGridCell this[string key] => list.First(c => c.property.Name == key);
     }
 
     public class UltraGridCell
     {
-        DataGridView g;
-        internal PropertyInfo p;
-        int c;
-        ColumnStyle s;
-        internal UltraGridCell(UltraGridRow r, DataGridView g, PropertyInfo p, int c) { Row = r; this.g = g; this.p = p; this.c = c; }
+        DataGridView myGrid;
+        internal PropertyInfo property;
+        int myColumn;
+        ColumnStyle myStyle;
+        internal UltraGridCell(UltraGridRow row, DataGridView grid, PropertyInfo property, int column) { Row = row; myGrid = grid; this.property = property; myColumn = column; }
         public UltraGridRow Row { get; }
         public Activation Activation { get; set; }
-        public object Value => p.GetValue(Row.ListObject);
+        public object Value => property.GetValue(Row.ListObject);
         public ColumnStyle Style
         {
-            get => s;
-            set { s = value; if (s == ColumnStyle.Button) g.Rows[Row.Index].Cells[c] = new DataGridViewButtonCell { Value = Value }; }
+            get => myStyle;
+            set { myStyle = value; if (myStyle == ColumnStyle.Button) myGrid.Rows[Row.Index].Cells[myColumn] = new DataGridViewButtonCell { Value = Value }; }
         }
     }
 
@@ -147,31 +147,31 @@ namespace Infragistics.Win.UltraWinGrid
 
     public class InitializeLayoutEventArgs : EventArgs
     {
-        public InitializeLayoutEventArgs(UltraGridLayout l) { Layout = l; }
+        public InitializeLayoutEventArgs(UltraGridLayout layout) { Layout = layout; }
         public UltraGridLayout Layout { get; }
     }
 
     public class InitializeRowEventArgs : EventArgs
     {
-        public InitializeRowEventArgs(UltraGridRow r) { Row = r; }
+        public InitializeRowEventArgs(UltraGridRow row) { Row = row; }
         public UltraGridRow Row { get; }
     }
 
     public class DoubleClickRowEventArgs : EventArgs
     {
-        public DoubleClickRowEventArgs(UltraGridRow r) { Row = r; }
+        public DoubleClickRowEventArgs(UltraGridRow row) { Row = row; }
         public UltraGridRow Row { get; }
     }
 
     public class BeforeRowsDeletedEventArgs : CancelEventArgs
     {
-        public BeforeRowsDeletedEventArgs(UltraGridRow[] r) { Rows = r; }
+        public BeforeRowsDeletedEventArgs(UltraGridRow[] rows) { Rows = rows; }
         public UltraGridRow[] Rows { get; }
     }
 
     public class CellEventArgs : EventArgs
     {
-        public CellEventArgs(UltraGridCell c) { Cell = c; }
+        public CellEventArgs(UltraGridCell cell) { Cell = cell; }
         public UltraGridCell Cell { get; }
     }
 }

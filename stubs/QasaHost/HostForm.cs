@@ -19,22 +19,22 @@ namespace QasaHost
             IsMdiContainer = true;
             Size = new System.Drawing.Size(1200, 800);
             var menu = new MenuStrip();
-            var asm = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Selvinix.Systems.Product.dll"));
-            var plugins = asm.GetTypes().Where(t => !t.IsAbstract && typeof(IPlugin).IsAssignableFrom(t))
+            var assembly = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Selvinix.Systems.Product.dll"));
+            var plugins = assembly.GetTypes().Where(t => !t.IsAbstract && typeof(IPlugin).IsAssignableFrom(t))
                 .Select(t => (IPlugin)Activator.CreateInstance(t));
-            foreach (var g in plugins.GroupBy(p => p.mGroupKey).OrderBy(g => g.Key))
+            foreach (var group in plugins.GroupBy(p => p.mGroupKey).OrderBy(g => g.Key))
             {
-                var top = new ToolStripMenuItem(g.Key);
-                foreach (var p in g.OrderBy(p => p.mName))
-                    top.DropDownItems.Add(p.mName, null, (s, e) => Open(p));
+                var top = new ToolStripMenuItem(group.Key);
+                foreach (var plugin in group.OrderBy(p => p.mName))
+                    top.DropDownItems.Add(plugin.mName, null, (s, e) => Open(plugin));
                 menu.Items.Add(top);
             }
             var bar = new ToolStrip();
-            Add(bar, "New", c => c.NewRecord());
-            Add(bar, "Save", c => c.SaveRecords());
-            Add(bar, "Delete", c => c.DeleteRecords());
-            Add(bar, "Print", c => c.PrintRecords());
-            Add(bar, "Cancel", c => c.CancelTransaction());
+            AddCrudButton(bar, "New", c => c.NewRecord());
+            AddCrudButton(bar, "Save", c => c.SaveRecords());
+            AddCrudButton(bar, "Delete", c => c.DeleteRecords());
+            AddCrudButton(bar, "Print", c => c.PrintRecords());
+            AddCrudButton(bar, "Cancel", c => c.CancelTransaction());
             bar.Items.Add("Refresh", null, (s, e) => (ActiveMdiChild as IComboSelection)?.RefreshAllSelection());
             var status = new StatusStrip();
             status.Items.Add(myStatus);
@@ -47,18 +47,18 @@ namespace QasaHost
                 + "    Rows: " + Vellaza.Qasa.Utilities.SessionUtil.mDatarowsCount;
         }
 
-        void Add(ToolStrip bar, string text, Action<ICRUD> action)
+        void AddCrudButton(ToolStrip bar, string text, Action<ICRUD> action)
         {
             bar.Items.Add(text, null, (s, e) => { if (ActiveMdiChild is ICRUD c) action(c); });
         }
 
         // Initialize gives the plug-in a fresh form each time.
-        void Open(IPlugin p)
+        void Open(IPlugin plugin)
         {
-            p.Host = this;
-            p.Initialize();
-            p.mForm.MdiParent = this;
-            p.mForm.Show();
+            plugin.Host = this;
+            plugin.Initialize();
+            plugin.mForm.MdiParent = this;
+            plugin.mForm.Show();
         }
     }
 }

@@ -19,15 +19,15 @@ namespace Vellaza.Qasa.Bll
         }
         public static List<T> Load<T>()
         {
-            string f = Path.Combine(Folder, typeof(T).Name + ".xml");
-            if (!File.Exists(f)) f = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Seed", typeof(T).Name + ".xml");
-            if (!File.Exists(f)) return new List<T>();
-            using (var s = File.OpenRead(f)) return (List<T>)new XmlSerializer(typeof(List<T>)).Deserialize(s);
+            string file = Path.Combine(Folder, typeof(T).Name + ".xml");
+            if (!File.Exists(file)) file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Seed", typeof(T).Name + ".xml");
+            if (!File.Exists(file)) return new List<T>();
+            using (var stream = File.OpenRead(file)) return (List<T>)new XmlSerializer(typeof(List<T>)).Deserialize(stream);
         }
         public static void Save<T>(List<T> list)
         {
             Directory.CreateDirectory(Folder);
-            using (var s = File.Create(Path.Combine(Folder, typeof(T).Name + ".xml"))) new XmlSerializer(typeof(List<T>)).Serialize(s, list);
+            using (var stream = File.Create(Path.Combine(Folder, typeof(T).Name + ".xml"))) new XmlSerializer(typeof(List<T>)).Serialize(stream, list);
         }
         public static int NewId<T>(List<T> list, Func<T, int> id) => list.Select(id).DefaultIfEmpty().Max() + 1;
     }
@@ -38,14 +38,14 @@ namespace Vellaza.Qasa.Bll
 
         public static ProductItem GetItem(int id)
         {
-            var i = QasaData.Load<ProductItem>().FirstOrDefault(x => x.mId == id);
-            if (i == null) return null;
-            var c = new ProductItemCriteria { mProductItem = id };
-            i.mProductItemPurchaseCollection = ProductItemPurchaseManager.GetList(c);
-            i.mProductItemSalesCollection = ProductItemSalesManager.GetList(c);
-            i.mProductItemCashDisbursementCollection = ProductItemCashDisbursementManager.GetList(c);
-            i.mProductItemCashReceiptsCollection = ProductItemCashReceiptsManager.GetList(c);
-            return i;
+            var item = QasaData.Load<ProductItem>().FirstOrDefault(x => x.mId == id);
+            if (item == null) return null;
+            var criteria = new ProductItemCriteria { mProductItem = id };
+            item.mProductItemPurchaseCollection = ProductItemPurchaseManager.GetList(criteria);
+            item.mProductItemSalesCollection = ProductItemSalesManager.GetList(criteria);
+            item.mProductItemCashDisbursementCollection = ProductItemCashDisbursementManager.GetList(criteria);
+            item.mProductItemCashReceiptsCollection = ProductItemCashReceiptsManager.GetList(criteria);
+            return item;
         }
 
         public static int Save(ProductItem item)
@@ -67,12 +67,12 @@ namespace Vellaza.Qasa.Bll
         {
             var all = QasaData.Load<T>();
             all.RemoveAll(x => deleted?.Any(d => d.mId == x.mId) == true);
-            foreach (var l in current ?? new List<T>())
+            foreach (var line in current ?? new List<T>())
             {
-                l.mProductItem = id;
-                if (l.mId == 0) l.mId = QasaData.NewId(all, x => x.mId);
-                all.RemoveAll(x => x.mId == l.mId);
-                all.Add(l);
+                line.mProductItem = id;
+                if (line.mId == 0) line.mId = QasaData.NewId(all, x => x.mId);
+                all.RemoveAll(x => x.mId == line.mId);
+                all.Add(line);
             }
             QasaData.Save(all);
         }
@@ -80,11 +80,11 @@ namespace Vellaza.Qasa.Bll
 
     public class ProductItemLineManager<C, T> where C : List<T>, new() where T : ProductItemLine
     {
-        public static C GetList(ProductItemCriteria c)
+        public static C GetList(ProductItemCriteria criteria)
         {
-            var r = new C();
-            r.AddRange(QasaData.Load<T>().Where(x => x.mProductItem == c.mProductItem));
-            return r;
+            var list = new C();
+            list.AddRange(QasaData.Load<T>().Where(x => x.mProductItem == criteria.mProductItem));
+            return list;
         }
     }
     public class ProductItemPurchaseManager : ProductItemLineManager<ProductItemPurchaseCollection, ProductItemPurchase> { }
@@ -95,17 +95,17 @@ namespace Vellaza.Qasa.Bll
     public static class TransactionBookDetailsManager
     {
         // Account code, name and flags come from the chart of accounts.
-        public static TransactionBookDetailsCollection GetList(TransactionBookDetailsCriteria c)
+        public static TransactionBookDetailsCollection GetList(TransactionBookDetailsCriteria criteria)
         {
             var accounts = QasaData.Load<ChartOfAccount>();
-            var r = new TransactionBookDetailsCollection();
-            foreach (var d in QasaData.Load<TransactionBookDetails>().Where(x => x.mTransactionBookId == c.mTransactionBookId).OrderBy(x => x.mNoSequence))
+            var list = new TransactionBookDetailsCollection();
+            foreach (var line in QasaData.Load<TransactionBookDetails>().Where(x => x.mTransactionBookId == criteria.mTransactionBookId).OrderBy(x => x.mNoSequence))
             {
-                var a = accounts.First(x => x.mId == d.mChartOfAccountId);
-                d.mChartOfAccountIdCode = a.mCode; d.mChartOfAccountIdName = a.mName; d.mNormalBalance = a.mNormalBalance; d.mIsPayable = a.mIsPayable;
-                r.Add(d);
+                var account = accounts.First(x => x.mId == line.mChartOfAccountId);
+                line.mChartOfAccountIdCode = account.mCode; line.mChartOfAccountIdName = account.mName; line.mNormalBalance = account.mNormalBalance; line.mIsPayable = account.mIsPayable;
+                list.Add(line);
             }
-            return r;
+            return list;
         }
     }
 }

@@ -22,9 +22,9 @@ namespace Vellaza.Qasa.Controls
             Controls.Add(myTextBox);
             myTextBox.TextChanged += (s, e) =>
             {
-                string t = myTextBox.Text.Trim().ToLower();
-                if (t != "") mUltraGrid.SetDataBinding(QasaData.Load<ChartOfAccount>().Where(a => (a.mCode + "\n" + a.mName).ToLower().Contains(t)).ToList(), null);
-                Raise(_SearchingChartOfAccount, t != "");
+                string text = myTextBox.Text.Trim().ToLower();
+                if (text != "") mUltraGrid.SetDataBinding(QasaData.Load<ChartOfAccount>().Where(a => (a.mCode + "\n" + a.mName).ToLower().Contains(text)).ToList(), null);
+                Raise(_SearchingChartOfAccount, text != "");
             };
             mUltraGrid.DoubleClickRow += (s, e) => Pick(e.Row);
             foreach (Control c in mUltraGrid.Controls)

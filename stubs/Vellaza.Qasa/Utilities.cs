@@ -35,13 +35,13 @@ namespace Vellaza.Qasa.Utilities
 
     public static class UltraComboUtil
     {
-        public static void AtcCode(UltraCombo c) => Bind(c, QasaData.Load<BusinessEntities.AtcCode>());
-        public static void TransactionBook(UltraCombo c, string type) => Bind(c, QasaData.Load<BusinessEntities.TransactionBook>().Where(x => x.mType == type).ToList());
-        static void Bind(UltraCombo c, object data)
+        public static void AtcCode(UltraCombo myUltraCombo) => Bind(myUltraCombo, QasaData.Load<BusinessEntities.AtcCode>());
+        public static void TransactionBook(UltraCombo myUltraCombo, string type) => Bind(myUltraCombo, QasaData.Load<BusinessEntities.TransactionBook>().Where(x => x.mType == type).ToList());
+        static void Bind(UltraCombo myUltraCombo, object data)
         {
-            c.ValueMember = "mId";
-            c.DisplayMember = "mName";
-            c.SetDataBinding(data, null);
+            myUltraCombo.ValueMember = "mId";
+            myUltraCombo.DisplayMember = "mName";
+            myUltraCombo.SetDataBinding(data, null);
         }
     }
 }
